@@ -1,0 +1,195 @@
+using System;
+using System.Collections.Generic;
+
+public class GuoDiData
+{
+    public int guoDiId;
+    public string guoDiName;
+    public int xiaoHaoRenQi;
+    public int guoDiImageId;
+    public int guoDiDengJi;
+}
+
+
+public class JieJiaRiData
+{
+    public DateTime jieJiaRiDateTime;
+    public string jieJiaRiName;
+    public int fangJiaTianShu;
+    // 是否在这个节假日里面
+    public bool IsJieJiaRi(DateTime dateTime)
+    {
+        // The range is inclusive and compares full date and time. With 3 days starting at
+        // midnight, the last moment that matches is midnight two days later. Zero or fewer days
+        // matches nothing.
+        return dateTime >= jieJiaRiDateTime && dateTime <= jieJiaRiDateTime.AddDays(fangJiaTianShu - 1);
+    }
+}
+
+
+public class KeJiData
+{
+    public Dictionary<enKeJiType, double> jiHuoHuaFei = new Dictionary<enKeJiType, double>();         // 激活科技所需的花费
+    public Dictionary<enKeJiType, int> jiHuoZengJiaXiaoLv = new Dictionary<enKeJiType, int>();        // 激活科技后增加效率
+    public int keJiDengJi;                   // 激活科技的所需的店铺等级
+}
+
+public class KuCunShiCai
+{
+    public int shiCaiId;
+    public Dictionary<string, int> shiCaiDatas = new Dictionary<string, int>(); // 剩余数据
+    public KuCunShiCai(int shiCaiId)
+    {
+        this.shiCaiId = shiCaiId;
+    }
+    public void AddKuCun(int shuLiang, DateTime shengChanRiQi)
+    {
+        // Stock from the same date string is merged into one entry.
+        var riQi = RoleController.GetGameDateTimeString(shengChanRiQi);
+        if (shiCaiDatas.ContainsKey(riQi))
+        {
+            shiCaiDatas[riQi] += shuLiang;
+        }
+        else
+        {
+            shiCaiDatas.Add(riQi, shuLiang);
+        }
+    }
+
+    // 使用shiCaiId的食材数量，返回是否用掉保质期的食材
+    public bool ShiYongShiCai(int shuLiang)
+    {
+        var yongGuoBaoZhiQiShiCai = false;
+        // Checked before anything is used, so this reports whether expired stock existed at the
+        // time of the call. Empty stock gives int.MaxValue here, so the result is false.
+        yongGuoBaoZhiQiShiCai = GetMinBaoZhiQi()[0] <= 0;
+        var xuYaoRemoveRiQiList = new List<string>();
+        var sortRiQiLists = GetSortCaiGouRiQi();
+        // Oldest production date is used first. If the amount asked for is more than the stock,
+        // every date is emptied and the rest of the amount goes nowhere.
+        foreach (var lists in sortRiQiLists)
+        {
+            // 剩余数量是否大于用掉量
+            if (shiCaiDatas[lists] >= shuLiang)
+            {
+                shiCaiDatas[lists] -= shuLiang;
+                // 本天的食材用完
+                if (shiCaiDatas[lists] == 0)
+                {
+                    xuYaoRemoveRiQiList.Add(lists);
+                }
+                break;
+            }
+            else
+            {
+                xuYaoRemoveRiQiList.Add(lists);
+                shuLiang -= shiCaiDatas[lists];
+            }
+        }
+        // 删除字典的数据
+        foreach (var lists in xuYaoRemoveRiQiList)
+        {
+            shiCaiDatas.Remove(lists);
+        }
+        // 是否库存已经为空
+        if (GetKuCunShuLiang() <= 0)
+        {
+            // Once the total reaches zero, this object removes itself from GameDatas.shiCaiKuCuns
+            // under its shiCaiId.
+            GameDatas.shiCaiKuCuns.Remove(shiCaiId);
+        }
+        return yongGuoBaoZhiQiShiCai;
+    }
+
+    public List<string> GetSortCaiGouRiQi()
+    {
+        // 添加到list排序
+        var riQis = new List<string>();
+        foreach (var data in shiCaiDatas)
+        {
+            riQis.Add(data.Key);
+        }
+        // 按照该食材的生产日期排序
+        riQis.Sort((rq1, rq2) =>
+        {
+            var dt1 = DateTime.Parse(rq1);
+            var dt2 = DateTime.Parse(rq2);
+            // TotalDays is cut to a whole number, so keys less than one day apart compare as
+            // equal. For example, a 1.5-day gap gives 1 and a 0.5-day gap gives 0. Every key must
+            // parse with DateTime.Parse.
+            return (int)(dt1 - dt2).TotalDays;
+        });
+        return riQis;
+    }
+
+    // 获取库存的该食材数量
+    public int GetKuCunShuLiang()
+    {
+        int num = 0;
+        foreach (var sc in shiCaiDatas)
+        {
+            num += sc.Value;
+        }
+        return num;
+    }
+
+    // 返回[最小的剩余保质期，已经过保质期的数量]
+    public List<int> GetMinBaoZhiQi()
+    {
+        // 设置一个最大值
+        var minShengYuBaoZhiQi = int.MaxValue;
+        // 已经过期的数量
+        var yiGuoQiShuLiang = 0;
+        foreach (var riQi in shiCaiDatas)
+        {
+            // 获取还可以使用的剩余保质期日期
+            var shengYuBaoZhiQi = RoleController.GetKuCunShiCaiShengYuBaoZhiQi(shiCaiId, riQi.Key);
+            if (minShengYuBaoZhiQi > shengYuBaoZhiQi)
+            {
+                minShengYuBaoZhiQi = shengYuBaoZhiQi;
+            }
+            // 已经过保质期的数量
+            if (shengYuBaoZhiQi <= 0)
+            {
+                yiGuoQiShuLiang += riQi.Value;
+            }
+        }
+        var kunCunShuLiang = new List<int>();
+        kunCunShuLiang.Add(minShengYuBaoZhiQi);
+        kunCunShuLiang.Add(yiGuoQiShuLiang);
+        return kunCunShuLiang;
+    }
+}
+
+public class LianSuoJiaMengData
+{
+    public int lianSuoId;       // 连锁id
+    public double zongDianZhouLiRu;
+    public double guDingShouYi;     // 固定收益
+    public bool isKeLingQu;     // 是否可以领取
+    // 获取该营业额的收益
+    public double GetKeLingQuShouYi()
+    {
+        var table = RoleController.GetLianSuoToFangChan(lianSuoId);
+        var shouYi = zongDianZhouLiRu * table.lianSuoDianShouYiBiLi + guDingShouYi;
+        // A negative sum is paid out as zero.
+        if (shouYi < 0)
+        {
+            shouYi = 0;
+        }
+        return shouYi;
+    }
+}
+
+public class PaiHangBangData
+{
+    public string dianPuName;
+    public int dianPuDengJi;
+    public DateTime jingShengShiJian;
+    public PaiHangBangData(string dianPuName, int dianPuDengJi, DateTime jingShengShiJian)
+    {
+        this.dianPuName = dianPuName;
+        this.dianPuDengJi = dianPuDengJi;
+        this.jingShengShiJian = jingShengShiJian;
+    }
+}
