@@ -108,8 +108,8 @@ public class GameDatas {
     
     public static Dictionary<enAddButtonStatus, int> addButtongZhuangTaiChiXuShiJians = new Dictionary<enAddButtonStatus, int>()
     {
-        { enAddButtonStatus.Live, 2 },
-        { enAddButtonStatus.Live2, 5 },
+        { enAddButtonStatus.AddZhuoZi, 2 },
+        { enAddButtonStatus.KuoZuMianJi, 5 },
     };
     public const int KuoZuMianJi = 50;
     public const float WeiFuFeiYongBiLi = 0.003f;
@@ -127,15 +127,15 @@ public class GameDatas {
 
     public static Dictionary<enAdZengYi, int> AdZengYiStatusChiXuShiJians = new Dictionary<enAdZengYi, int>()
     {
-        { enAdZengYi.XinRenCaiDan, 1},
-        { enAdZengYi.GuKeJiFen, 1},
-        { enAdZengYi.LianSuoDian, 1},
+        { enAdZengYi.AddShouYi, 1},
+        { enAdZengYi.AddYongCanXiaoLv, 1},
+        { enAdZengYi.PaiDui, 1},
     };
     public static Dictionary<enAdZengYi, int> AdZengYiStatusJianGeShiJians = new Dictionary<enAdZengYi, int>()
     {
-        { enAdZengYi.XinRenCaiDan, 0},
-        { enAdZengYi.GuKeJiFen, 0},
-        { enAdZengYi.LianSuoDian, 0},
+        { enAdZengYi.AddShouYi, 0},
+        { enAdZengYi.AddYongCanXiaoLv, 0},
+        { enAdZengYi.PaiDui, 0},
     };
 
     public const int DaiKuanQiXian = 7;
@@ -167,7 +167,7 @@ public class GameDatas {
 
     public static Dictionary<enXuanChuanType, List<string>> xuanChuanJiBieStrings = new Dictionary<enXuanChuanType, List<string>>()
     {
-        {enXuanChuanType.DengXiangGuangGao, new List<string>(){ "月台灯箱广告", "车厢内部海报广告","大型墙贴广告","品牌专列广告"} },
+        {enXuanChuanType.DiTeGuangGao, new List<string>(){ "月台灯箱广告", "车厢内部海报广告","大型墙贴广告","品牌专列广告"} },
         {enXuanChuanType.WangHongHeZuo, new List<string>(){ "50万粉丝网红", "200万粉丝网红","600万粉丝网红","2,000万粉丝网红"} },
         {enXuanChuanType.YingShiZhiRu, new List<string>(){ "新人网剧投放", "著名网剧投放","一线影视剧投放","超一线影视剧投放"} },
     };
@@ -220,7 +220,7 @@ public class GameDatas {
 
     public static Dictionary<enDianPuBuff, int> dianPuBuffDatas = new Dictionary<enDianPuBuff, int>()
         {
-            {enDianPuBuff.LianSuoHuiLu, 3},
+            {enDianPuBuff.KeLiuLiangQuXiao, 3},
             {enDianPuBuff.ZhaoPinLiuLiang, 3},
         };
 
@@ -502,14 +502,14 @@ public class GameDatas {
             // Column order: level, four activation costs for Type0 to Type3, then four efficiency
             // increases in the same type order.
             data.keJiDengJi = int.Parse(attributes[index++]);
-            data.jiHuoHuaFei.Add(enKeJiType.Type0, double.Parse(attributes[index++]));
-            data.jiHuoHuaFei.Add(enKeJiType.Type1, double.Parse(attributes[index++]));
-            data.jiHuoHuaFei.Add(enKeJiType.Type2, double.Parse(attributes[index++]));
-            data.jiHuoHuaFei.Add(enKeJiType.Type3, double.Parse(attributes[index++]));
-            data.jiHuoZengJiaXiaoLv.Add(enKeJiType.Type0, int.Parse(attributes[index++]));
-            data.jiHuoZengJiaXiaoLv.Add(enKeJiType.Type1, int.Parse(attributes[index++]));
-            data.jiHuoZengJiaXiaoLv.Add(enKeJiType.Type2, int.Parse(attributes[index++]));
-            data.jiHuoZengJiaXiaoLv.Add(enKeJiType.Type3, int.Parse(attributes[index++]));
+            data.jiHuoHuaFei.Add(enKeJiType.ZhuCan, double.Parse(attributes[index++]));
+            data.jiHuoHuaFei.Add(enKeJiType.ChuCan, double.Parse(attributes[index++]));
+            data.jiHuoHuaFei.Add(enKeJiType.YongCan, double.Parse(attributes[index++]));
+            data.jiHuoHuaFei.Add(enKeJiType.QingJie, double.Parse(attributes[index++]));
+            data.jiHuoZengJiaXiaoLv.Add(enKeJiType.ZhuCan, int.Parse(attributes[index++]));
+            data.jiHuoZengJiaXiaoLv.Add(enKeJiType.ChuCan, int.Parse(attributes[index++]));
+            data.jiHuoZengJiaXiaoLv.Add(enKeJiType.YongCan, int.Parse(attributes[index++]));
+            data.jiHuoZengJiaXiaoLv.Add(enKeJiType.QingJie, int.Parse(attributes[index++]));
             keJiDatas.Add(data.keJiDengJi, data);
         }
 
@@ -1425,7 +1425,7 @@ public class GameDatas {
         {
             return;
         }
-        roleJiaMiData.keFenPeiChuShiJingYan = PlayerPrefs.GetInt(saveKeys.keFenPeiChuShiJingYanKey);
+        roleJiaMiData.keFenPeiChuShiJingYan = int.Parse(PlayerPrefs.GetString(saveKeys.keFenPeiChuShiJingYanKey));
     }
 
     public static void SaveYuanGongJingYan()
@@ -1474,7 +1474,7 @@ public class GameDatas {
     public static Dictionary<enAdZengYi, DateTime> adZengYis = new Dictionary<enAdZengYi, DateTime>();
     private static void ReadAdZengYi()
     {
-        adZengYis.Clear();
+        GameDatas.adZengYis.Clear();
         if(!PlayerPrefs.HasKey(saveKeys.adZengYiKey))
         {
             return;
@@ -1514,12 +1514,12 @@ public class GameDatas {
 
     private static void ReadAdZengYiLastDateTime()
     {
-        adZengYiLastDateTimes.Clear();
+        GameDatas.adZengYiLastDateTimes.Clear();
         // Every enAdZengYi value gets an entry, DateTime.MinValue when never saved, so lookups by
         // type never miss.
         foreach (enAdZengYi value in Enum.GetValues(typeof(enAdZengYi)))
         {
-            adZengYiLastDateTimes.Add(value, DateTime.MinValue);
+            GameDatas.adZengYiLastDateTimes.Add(value, DateTime.MinValue);
         }
 
         if (!PlayerPrefs.HasKey(saveKeys.adZengYiLastDateTimeKey))

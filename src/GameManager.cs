@@ -169,9 +169,9 @@ public class GameManager : MonoBehaviour
         }
         RoleController.StartZhuoZiStatusTimerIe();
         RefreshKeYongFlg();
-        // Once the ZuiAi random event exists, the guide check runs as a coroutine kept in
+        // Once the ZuiAiCaiPin random event exists, the guide check runs as a coroutine kept in
         // xinShouZhiDaoCoroutine; otherwise selectZuiAiPanel is shown instead.
-        if (GameDatas.suiJiShiJianAddKeLiuLiangs.ContainsKey(enSuiJiShiJianType.ZuiAi))
+        if (GameDatas.suiJiShiJianAddKeLiuLiangs.ContainsKey(enSuiJiShiJianType.ZuiAiCaiPin))
         {
             xinShouZhiDaoCoroutine = StartCoroutine(zhiDaoPanel.CheckZhiDao());
         }

@@ -1,5 +1,5 @@
 /*
- * Lists the player's property entries as grid items, leaving out those in the ZhuGe state. It also
+ * Lists the player's property entries as grid items, leaving out those in the NULL state. It also
  * shows the total listed price of the ZiYou ones in units of 10000. The grid is rebuilt from
  * scratch on every refresh.
  */
@@ -45,7 +45,7 @@ public class GuDingZiChanPanel : BaseErJiPanel
 		//加载数据
 		foreach (KeyValuePair<int, FangChanData> keyValuePair in GameDatas.fangChanDatas)
 		{
-			if(keyValuePair.Value.fangChanZhuangTai != enFangChanZhuangTai.ZhuGe)
+			if(keyValuePair.Value.fangChanZhuangTai != enFangChanZhuangTai.NULL)
 			{
 				var item = Instantiate(preFangChanItemGo, fangChanGrid.transform).GetComponent<PreFangChanItem>();
 				item.SetFangChanData(keyValuePair.Value);
@@ -66,7 +66,7 @@ public class GuDingZiChanPanel : BaseErJiPanel
 
 	public void RefreshZiChanZongJi()
 	{
-		// Only ZiYou entries count, even though the grid also shows other non-ZhuGe states. For
+		// Only ZiYou entries count, even though the grid also shows other non-NULL states. For
 		// example, a total of 3,500,000 shows as 350.
 		double guaPaiJiaGeZongJi = 0;
 		foreach (KeyValuePair<int, FangChanData> keyValuePair in GameDatas.fangChanDatas)

@@ -132,14 +132,14 @@ public class MainUIPanel : MonoBehaviour
     public void RefreshWeiXinZiJinButton()
     {
         // The button stays hidden for the first 3 in-game days. After that it shows only while
-        // suiJiShiJianAddKeLiuLiangs has no GuanZhu entry.
+        // suiJiShiJianAddKeLiuLiangs has no WeiXinZiJin entry.
         if (GameDatas.GetCurrentDateDay() < GameDatas.StartDateTime.AddDays(3))
         {
             weiXinZiJinButtonGo.SetActive(false);
             return;
         }
 
-        if (!GameDatas.suiJiShiJianAddKeLiuLiangs.ContainsKey(enSuiJiShiJianType.GuanZhu))
+        if (!GameDatas.suiJiShiJianAddKeLiuLiangs.ContainsKey(enSuiJiShiJianType.WeiXinZiJin))
         {
             weiXinZiJinButtonGo.SetActive(true);
         }
@@ -171,12 +171,12 @@ public class MainUIPanel : MonoBehaviour
     /// </summary>
     public void RefreshShangZuoLv()
     {
-        // Counts tables whose status is anything other than Kong, and shows that count over the
+        // Counts tables whose status is anything other than Null, and shows that count over the
         // total.
         int kongZhuoZiShuLiang = 0;
         foreach (PreZhuoZiItem item in zhuoZiItemList)
         {
-            if (item.zhuoZi.zhuoZiStatus == enZhuoZiStatus.Kong)
+            if (item.zhuoZi.zhuoZiStatus == enZhuoZiStatus.Null)
             {
                 continue;
             }
@@ -278,7 +278,7 @@ public class MainUIPanel : MonoBehaviour
         addMianJiButtonGo.SetActive(false);
         chuLiZhuangTaiGo.SetActive(false);
 
-        if (GameDatas.addButtonStatus == enAddButtonStatus.ChangYong)
+        if (GameDatas.addButtonStatus == enAddButtonStatus.NULL)
         {
             // Each table uses 5 ㎡. Once the tables fill the floor (for example, 10 tables in 50
             // ㎡), renting more space is offered instead of a new table.

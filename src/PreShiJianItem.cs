@@ -2,7 +2,7 @@
  * Handles a click on a random-event button. shiJianType picks which dialog flow runs, and finished
  * flows call OnShiJianOver, which removes the event from GameDatas.suiJiShiJianList, saves and
  * refreshes the event display. Types other than KaiFaZheZiJin and GuoQiShiCai do nothing on click.
- * The expired-ingredient event either charges a fee or applies the Buff2 shop buff. The other
+ * The expired-ingredient event either charges a fee or applies the KeLiuLiangQuXiao shop buff. The other
  * event pays money after a rewarded video ad.
  */
 using System.Collections.Generic;
@@ -71,16 +71,16 @@ public class PreShiJianItem : MonoBehaviour
             else
             {
                 GameManager.gameManagerInsta.selectPanel.ShowPanel("你拒绝私了，该顾客拨打了12315进行投诉，本店声誉受到了影响。<color=#CF1D1D>" +
-                    "\r\n\r\n<特殊事件：日客流量降低50%，持续" + GameDatas.dianPuBuffDatas[enDianPuBuff.Buff2] + "天></color>", "确  定", (tempIndex) =>
+                    "\r\n\r\n<特殊事件：日客流量降低50%，持续" + GameDatas.dianPuBuffDatas[enDianPuBuff.KeLiuLiangQuXiao] + "天></color>", "确  定", (tempIndex) =>
                     {
-                        // Any existing Buff2 entry is removed first because Dictionary.Add throws
+                        // Any existing KeLiuLiangQuXiao entry is removed first because Dictionary.Add throws
                         // on a duplicate key. The new entry is set to one day after the current
                         // game day.
-                        if (GameDatas.dianPuBuffs.ContainsKey(enDianPuBuff.Buff2))
+                        if (GameDatas.dianPuBuffs.ContainsKey(enDianPuBuff.KeLiuLiangQuXiao))
                         {
-                            GameDatas.dianPuBuffs.Remove(enDianPuBuff.Buff2);
+                            GameDatas.dianPuBuffs.Remove(enDianPuBuff.KeLiuLiangQuXiao);
                         }
-                        GameDatas.dianPuBuffs.Add(enDianPuBuff.Buff2, GameDatas.GetCurrentDateDay().AddDays(1));
+                        GameDatas.dianPuBuffs.Add(enDianPuBuff.KeLiuLiangQuXiao, GameDatas.GetCurrentDateDay().AddDays(1));
                         GameDatas.SaveDianPuBuff();
 
                         OnShiJianOver();

@@ -152,11 +152,11 @@ public class RoleController
         }
 
         // Because of the else-if, when both buffs are present only the halving applies.
-        if (GameDatas.dianPuBuffs.ContainsKey(enDianPuBuff.xibujiujin))
+        if (GameDatas.dianPuBuffs.ContainsKey(enDianPuBuff.KeLiuLiangQuXiao))
         {
             jiChuKeLiuLiang /= 2;
         }
-        else if (GameDatas.dianPuBuffs.ContainsKey(enDianPuBuff.huobuzhishui))
+        else if (GameDatas.dianPuBuffs.ContainsKey(enDianPuBuff.ZhaoPinLiuLiang))
         {
             jiChuKeLiuLiang *= 2;
         }
@@ -321,7 +321,7 @@ public class RoleController
                 // Customers take the first idle table in list order.
                 foreach (var item in GameManager.gameManagerInsta.mainUIPanel.zhuoZiItemList)
                 {
-                    if (item.zhuoZi.zhuoZiStatus == enZhuoZiStatus.KongXian)
+                    if (item.zhuoZi.zhuoZiStatus == enZhuoZiStatus.Null)
                     {
                         item.DoGuKeRuZuo();
                         zuo = true;
@@ -471,9 +471,9 @@ public class RoleController
         GameDatas.dianPuYingYeJiLuData.liBaoZiJinShouRu += 30000;
         GameDatas.SaveDianPuYingYeJiLu();
         DoZiJinBianHua(30000);
-        // Dictionary.Add throws if ZhaoPian1 is already present, so this expects the bonus not to
+        // Dictionary.Add throws if WeiXinZiJin is already present, so this expects the bonus not to
         // have been granted yet.
-        GameDatas.suiJiShiJianAddKeLiuLiangs.Add(enSuiJiShiJianType.ZhaoPian1, 2);
+        GameDatas.suiJiShiJianAddKeLiuLiangs.Add(enSuiJiShiJianType.WeiXinZiJin, 2);
         GameDatas.SaveSuiJiShiJianAddKeLiuLiang();
 
         GameManager.gameManagerInsta.mainUIPanel.RefreshWeiXinZiJinButton();
@@ -531,7 +531,7 @@ public class RoleController
                 }
             }
         }
-        if (GameDatas.adZengYis.ContainsKey(enAdZengYi.WuYeYouChao))
+        if (GameDatas.adZengYis.ContainsKey(enAdZengYi.PaiDui))
         {
             // The ad bonus multiplies and truncates, so 30 minutes becomes 39.
             paiDuiShiJian = (int)(paiDuiShiJian * 1.3f);
@@ -562,7 +562,7 @@ public class RoleController
         // fewer than 9 tables add 0.
         paiDuiRenShuShangXian += (GameDatas.zhuoZis.Count - 6) / 3;
 
-        if (GameDatas.adZengYis.ContainsKey(enAdZengYi.WuYeYouChao))
+        if (GameDatas.adZengYis.ContainsKey(enAdZengYi.PaiDui))
         {
             paiDuiRenShuShangXian = (int)(paiDuiRenShuShangXian * 1.3f);
         }
@@ -634,19 +634,19 @@ public class RoleController
             foreach (var item in dianCanCaiPinList)
             {
                 // ShiYongShiCai is the left operand, so stock is consumed for every ordered dish
-                // whatever the event check decides. When it returns true, LaoShi1 is raised at
+                // whatever the event check decides. When it returns true, GuoQiShiCai is raised at
                 // most once per game day.
-                if (GameDatas.shiCaiKuCuns[GameDatas.caiPinDatas[item].shiCaiId].ShiYongShiCai(GameDatas.caiPinDatas[item].needShuLiang) && !GameDatas.suiJiShiJianList.Contains(enSuiJiShiJianType.LaoShi1))
+                if (GameDatas.shiCaiKuCuns[GameDatas.caiPinDatas[item].shiCaiId].ShiYongShiCai(GameDatas.caiPinDatas[item].needShuLiang) && !GameDatas.suiJiShiJianList.Contains(enSuiJiShiJianType.GuoQiShiCai))
                 {
-                    if (!GameDatas.lastSuiJiShiJianDateTimes.ContainsKey(enSuiJiShiJianType.LaoShi1) || GameDatas.lastSuiJiShiJianDateTimes[enSuiJiShiJianType.LaoShi1] != GameDatas.GetCurrentDateDay())
+                    if (!GameDatas.lastSuiJiShiJianDateTimes.ContainsKey(enSuiJiShiJianType.GuoQiShiCai) || GameDatas.lastSuiJiShiJianDateTimes[enSuiJiShiJianType.GuoQiShiCai] != GameDatas.GetCurrentDateDay())
                     {
-                        GameDatas.suiJiShiJianList.Add(enSuiJiShiJianType.LaoShi1);
+                        GameDatas.suiJiShiJianList.Add(enSuiJiShiJianType.GuoQiShiCai);
                         GameDatas.SaveSuiJiShiJian();
                         GameManager.gameManagerInsta.mainUIPanel.RefreshSuiJiShiJian();
                         // Remove followed by Add overwrites the last trigger day, whether or not
                         // an entry existed.
-                        GameDatas.lastSuiJiShiJianDateTimes.Remove(enSuiJiShiJianType.LaoShi1);
-                        GameDatas.lastSuiJiShiJianDateTimes.Add(enSuiJiShiJianType.LaoShi1, GameDatas.GetCurrentDateDay());
+                        GameDatas.lastSuiJiShiJianDateTimes.Remove(enSuiJiShiJianType.GuoQiShiCai);
+                        GameDatas.lastSuiJiShiJianDateTimes.Add(enSuiJiShiJianType.GuoQiShiCai, GameDatas.GetCurrentDateDay());
                         GameDatas.SaveLastSuiJiShiJianDateTime();
                     }
                 }
@@ -774,8 +774,8 @@ public class RoleController
         }
         GameDatas.SaveChuShiDatas();
         int addJingYan = 1;
-        XuanChuanData xuanChuanData = GameDatas.xuanChuanDatas[enXuanChuanType.WangHong];
-        // While the WangHong promotion is active, each order has a chance to double the cook
+        XuanChuanData xuanChuanData = GameDatas.xuanChuanDatas[enXuanChuanType.WangHongHeZuo];
+        // While the WangHongHeZuo promotion is active, each order has a chance to double the cook
         // experience.
         if (xuanChuanData.IsXuanChuanShengXiao() && CommonDefine.RandomHit(GameDatas.WangHongHeZuoShuangBeiChuShiJingYanGaiLvs[xuanChuanData.lastXuanChuanJiBie]))
         {
@@ -838,14 +838,14 @@ public class RoleController
     {
         double yongCanXiaoLv = GameDatas.dianPuDengJiDatas[GameDatas.dianPuDengJi].jiChuYongCanXiaoLv;
         int chenXiIndex = 0;
-        if (GameDatas.keJis.ContainsKey(enKeJiType.chenXi))
+        if (GameDatas.keJis.ContainsKey(enKeJiType.YongCan))
         {
             // keJis holds an index into keJiDatas, and 0 means the technology is not active.
-            chenXiIndex = GameDatas.keJis[enKeJiType.chenXi];
+            chenXiIndex = GameDatas.keJis[enKeJiType.YongCan];
         }
         if (chenXiIndex != 0)
         {
-            yongCanXiaoLv += GameDatas.keJiDatas[chenXiIndex].jiHuoZengJiaXiaoLv[enKeJiType.chenXi];
+            yongCanXiaoLv += GameDatas.keJiDatas[chenXiIndex].jiHuoZengJiaXiaoLv[enKeJiType.YongCan];
         }
         foreach (var item in GameDatas.caiPinDatas)
         {
@@ -857,7 +857,7 @@ public class RoleController
                 }
             }
         }
-        if (GameDatas.adZengYis.ContainsKey(enAdZengYi.TuanYuKuaiDian))
+        if (GameDatas.adZengYis.ContainsKey(enAdZengYi.AddYongCanXiaoLv))
         {
             // The ad doubling applies after all other additions, and the result is truncated.
             yongCanXiaoLv *= 2;
@@ -951,7 +951,7 @@ public class RoleController
     {
         foreach (var item in GameManager.gameManagerInsta.mainUIPanel.zhuoZiItemList)
         {
-            if (item.zhuoZi.zhuoZiStatus != enZhuoZiStatus.KongXian)
+            if (item.zhuoZi.zhuoZiStatus != enZhuoZiStatus.Null)
             {
                 return 1;
             }
@@ -1070,7 +1070,7 @@ public class RoleController
         int result = 0;
         foreach (var item in GameDatas.fangChanDatas)
         {
-            if (item.Value.fangChanZhuangTai != enFangChanZhuangTai.WeiGouMai)
+            if (item.Value.fangChanZhuangTai != enFangChanZhuangTai.NULL)
             {
                 // Each owned or rented property adds 50 of area.
                 result += 50;
@@ -1744,18 +1744,19 @@ public class RoleController
         // Expiries and level-up run before the Wednesday event check and InitNewDayGuKe. Reaching
         // the top level today therefore skips the event, and the schedule uses the updated buffs
         // and level.
+        DoCheckGuoQiShiCai();
         CheckAdStatus();
         CheckAddButtonStatus();
         UpdateDaiKuan();
         DoCheckLianSuoJiaMeng();
         DoDianPuBuffCheck();
         DoDianPuShengJi();
-        // Once the top level is reached, CaoGongYiRen is no longer raised.
+        // Once the top level is reached, KaiFaZheZiJin is no longer raised.
         if (GameDatas.dianPuDengJi != GameDatas.dianPuDengJiDatas.Count)
         {
             if (GameDatas.GetCurrentDateDay().DayOfWeek == System.DayOfWeek.Wednesday)
             {
-                GameDatas.suiJiShiJianList.Add(enSuiJiShiJianType.CaoGongYiRen);
+                GameDatas.suiJiShiJianList.Add(enSuiJiShiJianType.KaiFaZheZiJin);
                 GameDatas.SaveSuiJiShiJian();
                 GameManager.gameManagerInsta.mainUIPanel.RefreshSuiJiShiJian();
             }

@@ -1,0 +1,5 @@
+public enum enJiXiaoKaoHe : byte {
+  DianCan,
+  ChuCai,
+  QingJie,
+}
