@@ -44,6 +44,7 @@ public static class HostProgram
     {
         var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         if (words[0] == "show") { Show(); return; }
+        if (words[0] == "tree") { foreach (var g in Engine.Roots.SelectMany(Engine.Tree)) Console.WriteLine(Path(g.transform) + " " + g.activeSelf + " " + g.activeInHierarchy); return; }
         if (words[0] == "wait") { Engine.Run(float.Parse(words[1])); return; }
         if (words[0] == "set")
         {
@@ -69,7 +70,7 @@ public static class HostProgram
     static System.Collections.Generic.IEnumerable<GameObject> Active() =>
         Engine.Roots.SelectMany(Engine.Tree).Distinct().Where(g => g.activeInHierarchy);
 
-    /// <summary>Prints each active, non-empty text with its object path, and the tutorial step.</summary>
+    /// <summary>Prints each active, non-empty text with its object path, the open panels and the tutorial step.</summary>
     static void Show()
     {
         foreach (var go in Active())
@@ -80,6 +81,7 @@ public static class HostProgram
                 Console.WriteLine(Path(go.transform) + ": " + text.text.Replace("\r\n", " / "));
             }
         }
+        Console.WriteLine("open: " + string.Join(", ", Active().SelectMany(g => g.GetComponents()).OfType<MonoBehaviour>().Select(p => p.GetType().Name).Where(n => n.EndsWith("Panel") && n != "ZhiDaoPanel")));
         if (gameManager.zhiDaoPanel.zhiDaoItemList.Any(item => item.gameObject.activeInHierarchy))
         {
             Console.WriteLine("tutorial: " + GameDatas.currentZhiDao);
