@@ -44,7 +44,6 @@ public static class HostProgram
     {
         var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         if (words[0] == "show") { Show(); return; }
-        if (words[0] == "tree") { foreach (var g in Engine.Roots.SelectMany(Engine.Tree)) Console.WriteLine(Path(g.transform) + " " + g.activeSelf + " " + g.activeInHierarchy); return; }
         if (words[0] == "wait") { Engine.Run(float.Parse(words[1])); return; }
         if (words[0] == "set")
         {
