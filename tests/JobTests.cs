@@ -172,4 +172,27 @@ public class JobTests
         gm.mainUIPanel.OnPaiHangButtonClick();
         Assert.Contains("排行火锅 Lv2", gm.paiHangPanel.paiHangText.text);
     }
+
+    [Fact]
+    public void ShopLevelsUpAtDayEndOnceItsDishesAreUnlocked()
+    {
+        var gm = Game.NewSlot();
+        Game.ReadyToOpen();
+        foreach (int caiPinId in new[] { 100300, 100400, 100500, 100600 }) GameDatas.caiPinDatas[caiPinId].isJieSuo = true;
+        gm.yingYePanel.OnYingYeShiJianClick(11);
+        Engine.Run(300);
+        gm.daYangPanel.OnZhiFuButtonClick();
+        Engine.Frame();
+        Assert.Equal(2, GameDatas.dianPuDengJi);
+        Assert.True(GameDatas.dianPuShengJiJiLuDatas[2].isUpload);
+    }
+
+    [Fact]
+    public void WatchedAdActivatesABoost()
+    {
+        var gm = Game.NewSlot();
+        gm.mainUIPanel.OnAdZengYiButtonClick();
+        Game.Select(1);
+        Assert.Single(GameDatas.adZengYis);
+    }
 }
