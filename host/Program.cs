@@ -66,7 +66,8 @@ public static class HostProgram
         return Active().SelectMany(g => g.GetComponents()).Where(c => c.GetType().Name == parts[0]).ElementAt(int.Parse(parts[1]));
     }
 
-    static System.Collections.Generic.IEnumerable<GameObject> Active() =>
+    /// <summary>The scene's active GameObjects, each once.</summary>
+    public static System.Collections.Generic.IEnumerable<GameObject> Active() =>
         Engine.Roots.SelectMany(Engine.Tree).Distinct().Where(g => g.activeInHierarchy);
 
     /// <summary>Prints each active, non-empty text with its object path, the open panels and the tutorial step.</summary>

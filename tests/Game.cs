@@ -38,7 +38,7 @@ static class Game
 
     /// <summary>The active items of a panel's list.</summary>
     public static System.Collections.Generic.IEnumerable<T> Items<T>() where T : Component =>
-        Engine.Roots.SelectMany(Engine.Tree).Where(g => g.activeInHierarchy).Select(g => g.GetComponent<T>()).Where(c => c != null);
+        HostProgram.Active().Select(g => g.GetComponent<T>()).Where(c => c != null);
 
     public static T Item<T>(int index) where T : Component => Items<T>().ElementAt(index);
 
