@@ -1,7 +1,8 @@
 // The start: plays the host's part. Loads the scene, runs frames on virtual time and reads commands:
 //   <target> <Method> [args]   call a public method; target is a GameManager field (mainUIPanel)
 //                              or Type#n, the n-th active component of that type (PreCaiPinItem#0)
-//   set <target>.<field> <text> set a field, e.g. set cunDangPanel.cunDangNameInputField.text 老王火锅
+//   set <target>.<field> <value> set a field, e.g. set cunDangPanel.cunDangNameInputField.text 老王火锅
+//                              or set caiPinPanel.saiXuanDropdown.value 2 (then caiPinPanel OnSaiXuanClick)
 //   wait <seconds>             advance virtual time
 //   show                       print the active texts
 //   quit
@@ -50,7 +51,8 @@ public static class HostProgram
             var path = words[1].Split('.');
             object target = Find(path[0]);
             for (int i = 1; i < path.Length - 1; i++) target = target.GetType().GetField(path[i]).GetValue(target);
-            target.GetType().GetField(path[^1]).SetValue(target, string.Join(" ", words.Skip(2)));
+            var field = target.GetType().GetField(path[^1]);
+            field.SetValue(target, Convert.ChangeType(string.Join(" ", words.Skip(2)), field.FieldType));
             return;
         }
         object component = Find(words[0]);
