@@ -19,10 +19,9 @@ public class JieJiaRiData
     // 是否在这个节假日里面
     public bool IsJieJiaRi(DateTime dateTime)
     {
-        // The range is inclusive and compares full date and time. With 3 days starting at
-        // midnight, the last moment that matches is midnight two days later. Zero or fewer days
-        // matches nothing.
-        return dateTime >= jieJiaRiDateTime && dateTime <= jieJiaRiDateTime.AddDays(fangJiaTianShu - 1);
+        // The range compares full date and time. With 3 days starting at midnight, every moment
+        // before midnight three days later matches. Zero or fewer days matches nothing.
+        return dateTime >= jieJiaRiDateTime && dateTime < jieJiaRiDateTime.AddDays(fangJiaTianShu);
     }
 }
 

@@ -63,6 +63,10 @@ public class JobTests
         Assert.True(GameDatas.roleJiaMiData.ziJin < ziJin);
         Assert.Equal(day.AddDays(1), GameDatas.GetCurrentDateDay());
         Assert.Equal(enHuoGuoDianStatus.DaiYingYe, GameDatas.huoGuoDianStatus);
+        int jingYan = GameDatas.roleJiaMiData.keFenPeiChuShiJingYan;
+        Assert.True(jingYan > 0);
+        gm.DoGameStart(GameDatas.cunDangId);
+        Assert.Equal(jingYan, GameDatas.roleJiaMiData.keFenPeiChuShiJingYan);
     }
 
     [Fact]

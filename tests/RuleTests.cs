@@ -52,6 +52,15 @@ public class RuleTests
     }
 
     [Fact]
+    public void HolidayLastsItsWholeLastDay()
+    {
+        Game.NewSlot();
+        var duanWu = GameDatas.jieJiaRiDataList[0];
+        Assert.True(duanWu.IsJieJiaRi(duanWu.jieJiaRiDateTime.AddDays(duanWu.fangJiaTianShu).AddHours(-1)));
+        Assert.False(duanWu.IsJieJiaRi(duanWu.jieJiaRiDateTime.AddDays(duanWu.fangJiaTianShu)));
+    }
+
+    [Fact]
     public void LoanBeyondTheCreditLineIsRefused()
     {
         var gm = Game.NewSlot();
