@@ -83,7 +83,7 @@ public static class HostProgram
                 Console.WriteLine(Path(go.transform) + ": " + text.text.Replace("\r\n", " / "));
             }
         }
-        Console.WriteLine("open: " + string.Join(", ", Active().SelectMany(g => g.GetComponents()).OfType<MonoBehaviour>().Select(p => p.GetType().Name).Where(n => (n.EndsWith("Panel") || n == "DaYangPenl") && n != "ZhiDaoPanel")));
+        Console.WriteLine("open: " + string.Join(", ", Active().SelectMany(g => g.GetComponents()).OfType<MonoBehaviour>().Select(p => p.GetType().Name).Where(n => n.EndsWith("Panel") && n != "ZhiDaoPanel")));
         if (gameManager.zhiDaoPanel.zhiDaoItemList.Any(item => item.gameObject.activeInHierarchy))
         {
             Console.WriteLine("tutorial: " + GameDatas.currentZhiDao);

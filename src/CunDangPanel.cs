@@ -102,7 +102,7 @@ public class CunDangPanel : BaseErJiPanel
 				// are reset for slot i just before them. The last listed slot stays selected after
 				// the loop ends.
 				GameDatas.cunDangId = i;
-				GameDatas.saveKeys = new SaveKyes();
+				GameDatas.saveKeys = new SaveKeys();
 				GameDatas.ReadDianPuDengJi();
 				GameDatas.ReadGameDateTime();
 

@@ -317,11 +317,11 @@ public class GameDatas {
 
     public static void DoDeleteCunDang(int cunDangId)
     {
-        // The slot id is set before SaveKyes is constructed, in the same order as ReadGameDatas.
+        // The slot id is set before SaveKeys is constructed, in the same order as ReadGameDatas.
         GameDatas.cunDangId = cunDangId;
-        saveKeys = new SaveKyes();
-        PlayerPrefs.DeleteKey(SaveKyes.dianPuNameKey + GameDatas.cunDangId);
-        // Table keys are not fields of SaveKyes, so they are deleted by index up to the largest
+        saveKeys = new SaveKeys();
+        PlayerPrefs.DeleteKey(SaveKeys.dianPuNameKey + GameDatas.cunDangId);
+        // Table keys are not fields of SaveKeys, so they are deleted by index up to the largest
         // possible count: properties × KuoZuMianJi / ZhuoZiMianJi. For example, 4 properties give
         // 4 × 50 / 5 = 40 keys. fangChanDatas must already be loaded, otherwise the count is 0 and
         // no table key is removed.
@@ -330,9 +330,9 @@ public class GameDatas {
         {
             PlayerPrefs.DeleteKey(saveKeys.zhuoZiDatasKey + "," + i);
         }
-        // Every public field of SaveKyes, static or instance, is treated as a key name and
+        // Every public field of SaveKeys, static or instance, is treated as a key name and
         // deleted. A field holding null would throw at ToString.
-        Type saveKeyType = typeof(SaveKyes);
+        Type saveKeyType = typeof(SaveKeys);
         foreach (FieldInfo fieldInfo in saveKeyType.GetFields())
         {
             PlayerPrefs.DeleteKey(fieldInfo.GetValue(saveKeys).ToString());
@@ -577,7 +577,7 @@ public class GameDatas {
         // saveKeys and roleJiaMiData are replaced before any read. Every Read method below uses
         // saveKeys, and ReadZiJin, ReadRenQi and ReadYuanGongJingYan write into roleJiaMiData.
         GameDatas.cunDangId = cunDangId;
-        saveKeys = new SaveKyes();
+        saveKeys = new SaveKeys();
         roleJiaMiData = new RoleJiaMiData();
 
         // The shop name key is built from the static dianPuNameKey plus the slot id, not through
@@ -704,7 +704,7 @@ public class GameDatas {
 
     public static RoleJiaMiData roleJiaMiData;
 
-    public static SaveKyes saveKeys = null;
+    public static SaveKeys saveKeys = null;
 
     public static DateTime GetCurrentDateTime()
     {
@@ -718,16 +718,16 @@ public class GameDatas {
 
     public static string ReadDianPuName(int cunDangId)
     {
-        if (!PlayerPrefs.HasKey(SaveKyes.dianPuNameKey + cunDangId.ToString()))
+        if (!PlayerPrefs.HasKey(SaveKeys.dianPuNameKey + cunDangId.ToString()))
         {
             return string.Empty;
         }
-        return PlayerPrefs.GetString(SaveKyes.dianPuNameKey + cunDangId.ToString());
+        return PlayerPrefs.GetString(SaveKeys.dianPuNameKey + cunDangId.ToString());
     }
 
     public static void SaveDianPuName(int cunDangId,string dianPuName)
     {
-        PlayerPrefs.SetString(SaveKyes.dianPuNameKey + cunDangId.ToString(), dianPuName);
+        PlayerPrefs.SetString(SaveKeys.dianPuNameKey + cunDangId.ToString(), dianPuName);
         PlayerPrefs.Save();
     }
 
@@ -1966,11 +1966,11 @@ public class GameDatas {
     {
         suiJiShiJianAddKeLiuLiangs.Clear();
 
-        if (!PlayerPrefs.HasKey(saveKeys.suiJiShiJianAddKeLiuLiangKe))
+        if (!PlayerPrefs.HasKey(saveKeys.suiJiShiJianAddKeLiuLiangKey))
         {
             return;
         }
-        string[] attributes = PlayerPrefs.GetString(saveKeys.suiJiShiJianAddKeLiuLiangKe).Split(',');
+        string[] attributes = PlayerPrefs.GetString(saveKeys.suiJiShiJianAddKeLiuLiangKey).Split(',');
         for (int i = 0; i < attributes.Length; i += 2)
         {
             suiJiShiJianAddKeLiuLiangs.Add((enSuiJiShiJianType)Enum.Parse(typeof(enSuiJiShiJianType), attributes[i]), int.Parse(attributes[i + 1]));
@@ -1990,11 +1990,11 @@ public class GameDatas {
         }
         if(saveString == string.Empty)
         {
-            PlayerPrefs.DeleteKey(saveKeys.suiJiShiJianAddKeLiuLiangKe);
+            PlayerPrefs.DeleteKey(saveKeys.suiJiShiJianAddKeLiuLiangKey);
         }
         else
         {
-            PlayerPrefs.SetString(saveKeys.suiJiShiJianAddKeLiuLiangKe, saveString);
+            PlayerPrefs.SetString(saveKeys.suiJiShiJianAddKeLiuLiangKey, saveString);
         }
         PlayerPrefs.Save();
     }

@@ -73,7 +73,7 @@ public class GameManager : MonoBehaviour
     ///</summary>
     public GuDingZiChanPanel guDingZiChanPanel;
     public LianSuoJiaMengPanel lianSuoJiaMengPanel;
-    public DaYangPenl daYangPanel;
+    public DaYangPanel daYangPanel;
     public PaiHangPanel paiHangPanel;
     public ShuaiMaiPanel shuaiMaiPanel;
     public SelectZuiAiPanel selectZuiAiPanel;

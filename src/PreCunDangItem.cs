@@ -37,10 +37,10 @@ public class PreCunDangItem : MonoBehaviour
         cunDangNameText.text = dianPuName;
         cunDangDengJiText.text = "<Lv" + dianPuDengJi + " " + GameDatas.dianPuDengJiDatas[dianPuDengJi].dengJiString + ">";
 
-        // Setting the slot id and creating new SaveKyes has to come before ReadIsPoChan so that
+        // Setting the slot id and creating new SaveKeys has to come before ReadIsPoChan so that
         // the flag is read for this slot. The selection is left in place after the call.
         GameDatas.cunDangId = cunDangId;
-        GameDatas.saveKeys = new SaveKyes();
+        GameDatas.saveKeys = new SaveKeys();
 
         poChanFlgGo.SetActive(GameDatas.ReadIsPoChan());
     }

@@ -12,7 +12,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
-public class DaYangPenl : BaseErJiPanel
+public class DaYangPanel : BaseErJiPanel
 {
 	public Image titleImage;
 	public Sprite jinRiShuJuSprite;

@@ -3,7 +3,7 @@
 /// GameDatas.cunDangId current when the instance is made. GameDatas.DoDeleteCunDang deletes
 /// every public field's value as a key.
 /// </summary>
-public class SaveKyes
+public class SaveKeys
 {
     public static string dianPuNameKey = "dianPuNameKey";
 
@@ -34,7 +34,7 @@ public class SaveKyes
     public string jiXiaoKaoHeKey = "jiXiaoKaoHeKey" + GameDatas.cunDangId;
     public string keJiKey = "keJiKey" + GameDatas.cunDangId;
     public string guoDiDataKey = "guoDiDataKey" + GameDatas.cunDangId;
-    public string suiJiShiJianAddKeLiuLiangKe = "suiJiShiJianAddKeLiuLiangKe" + GameDatas.cunDangId;
+    public string suiJiShiJianAddKeLiuLiangKey = "suiJiShiJianAddKeLiuLiangKe" + GameDatas.cunDangId;
     public string dianPuShengJiJiLuKey = "dianPuShengJiJiLuKey" + GameDatas.cunDangId;
     public string yingYeJiLuKey = "yingYeJiLuKey" + GameDatas.cunDangId;
     public string suiJiShiJianKey = "suiJiShiJianKey" + GameDatas.cunDangId;
