@@ -1,38 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-public class GuoDiData
-{
-    public int guoDiId;
-    public string guoDiName;
-    public int xiaoHaoRenQi;
-    public int guoDiImageId;
-    public int guoDiDengJi;
-}
-
-
-public class JieJiaRiData
-{
-    public DateTime jieJiaRiDateTime;
-    public string jieJiaRiName;
-    public int fangJiaTianShu;
-    // 是否在这个节假日里面
-    public bool IsJieJiaRi(DateTime dateTime)
-    {
-        // The range compares full date and time. With 3 days starting at midnight, every moment
-        // before midnight three days later matches. Zero or fewer days matches nothing.
-        return dateTime >= jieJiaRiDateTime && dateTime < jieJiaRiDateTime.AddDays(fangJiaTianShu);
-    }
-}
-
-
-public class KeJiData
-{
-    public Dictionary<enKeJiType, double> jiHuoHuaFei = new Dictionary<enKeJiType, double>();         // 激活科技所需的花费
-    public Dictionary<enKeJiType, int> jiHuoZengJiaXiaoLv = new Dictionary<enKeJiType, int>();        // 激活科技后增加效率
-    public int keJiDengJi;                   // 激活科技的所需的店铺等级
-}
-
 public class KuCunShiCai
 {
     public int shiCaiId;
@@ -157,38 +125,5 @@ public class KuCunShiCai
         kunCunShuLiang.Add(minShengYuBaoZhiQi);
         kunCunShuLiang.Add(yiGuoQiShuLiang);
         return kunCunShuLiang;
-    }
-}
-
-public class LianSuoJiaMengData
-{
-    public int lianSuoId;       // 连锁id
-    public double zongDianZhouLiRu;
-    public double guDingShouYi;     // 固定收益
-    public bool isKeLingQu;     // 是否可以领取
-    // 获取该营业额的收益
-    public double GetKeLingQuShouYi()
-    {
-        var table = RoleController.GetLianSuoToFangChan(lianSuoId);
-        var shouYi = zongDianZhouLiRu * table.lianSuoDianShouYiBiLi + guDingShouYi;
-        // A negative sum is paid out as zero.
-        if (shouYi < 0)
-        {
-            shouYi = 0;
-        }
-        return shouYi;
-    }
-}
-
-public class PaiHangBangData
-{
-    public string dianPuName;
-    public int dianPuDengJi;
-    public DateTime jingShengShiJian;
-    public PaiHangBangData(string dianPuName, int dianPuDengJi, DateTime jingShengShiJian)
-    {
-        this.dianPuName = dianPuName;
-        this.dianPuDengJi = dianPuDengJi;
-        this.jingShengShiJian = jingShengShiJian;
     }
 }
