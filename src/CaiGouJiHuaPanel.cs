@@ -136,32 +136,32 @@ public class CaiGouJiHuaPanel : BaseErJiPanel
     public void OnZhiNengCaiGouButtonClick()
     {
         GameManager.gameManagerInsta.soundManager.PlayButtonSound();
-        // Target number of servings per dish, compared against each dish's stock; kejiao turns
+        // Target number of servings per dish, compared against each dish's stock; xuYaoCaiGou turns
         // true when any dish falls short, and it picks the prompt that is shown.
         var meiCaiPinShuLiang = RoleController.GetMeiCaiPinDianCanShu();
-        var kejiao = false;
+        var xuYaoCaiGou = false;
         foreach (var item in caiGouItemList)
         {
             if (item.caiPin.isJieSuo)
             {
-                var cunKuanShuLiang = item.caiPin.GetCaiPinKuCun();
-                if (cunKuanShuLiang >= meiCaiPinShuLiang)
+                var kuCunShuLiang = item.caiPin.GetCaiPinKuCun();
+                if (kuCunShuLiang >= meiCaiPinShuLiang)
                 {
                     item.caiGouShuLiangText.text = "0KG";
                 }
                 else
                 {
-                    kejiao = true;
+                    xuYaoCaiGou = true;
                     // The shortfall times needShuLiang, divided by 1000 and rounded up to whole
                     // KG; e.g. target 50, stock 20 and needShuLiang 150 give 30 × 150 / 1000 =
                     // 4.5, so 5KG.
-                    var canShuShiCaiKg = (int)Math.Ceiling((meiCaiPinShuLiang - cunKuanShuLiang) * item.caiPin.needShuLiang / 1000f);
+                    var canShuShiCaiKg = (int)Math.Ceiling((meiCaiPinShuLiang - kuCunShuLiang) * item.caiPin.needShuLiang / 1000f);
                     item.caiGouShuLiangText.text = canShuShiCaiKg + "KG";
                 }
                 item.RefreshFeiYong();
             }
         }
-        if (kejiao)
+        if (xuYaoCaiGou)
         {
             GameManager.gameManagerInsta.ShowPromptText("成功设定采购计划", false);
         }

@@ -40,7 +40,7 @@ public class CaiPinPanel : BaseErJiPanel
         }
         caiPinItemList.Clear();
         var list = RoleController.SortShowCaiPinList();
-        var newCj = 0;
+        var saiXuanShuLiang = 0;
         foreach (var item in list)
         {
             // Dropdown value 0 shows all dishes and 1 shows only locked ones; any higher value
@@ -72,7 +72,7 @@ public class CaiPinPanel : BaseErJiPanel
             var preCaiPinItem = Instantiate(preCaiPinItemGo, caiPinGrid.transform).GetComponent<PreCaiPinItem>();
             caiPinItemList.Add(preCaiPinItem);
             preCaiPinItem.SetCaiPin(item);
-            newCj++;
+            saiXuanShuLiang++;
         }
         // Each flagged row is moved to the front in turn, so the flagged rows end up on top in
         // reverse of their list order.
@@ -83,7 +83,7 @@ public class CaiPinPanel : BaseErJiPanel
                 item.transform.SetAsFirstSibling();
             }
         }
-        var itemCount = newCj;
+        var itemCount = saiXuanShuLiang;
         // There is one column, so the height is one cell per shown row plus the spacing between
         // rows.
         int xNum = 1;
@@ -91,17 +91,17 @@ public class CaiPinPanel : BaseErJiPanel
         float tH = yNum * caiPinGrid.cellSize.y;
         tH += (yNum - 1) * caiPinGrid.spacing.y;
         caiPinGrid.GetComponent<RectTransform>().SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, tH);
-        var jiesuo = 0;
+        var jieSuoShuLiang = 0;
         foreach (var item in GameDatas.caiPinDatas)
         {
             if (item.Value.isJieSuo)
             {
-                jiesuo++;
+                jieSuoShuLiang++;
             }
         }
         // The first count is the rows shown after filtering; the second is the unlocked dishes out
         // of all dishes.
-        caiPinJieSuoJinDuText.text = "筛选菜品数量：" + newCj + "/" + GameDatas.caiPinDatas.Count + "\r\n菜品解锁进度：" + jiesuo + "/" + GameDatas.caiPinDatas.Count;
+        caiPinJieSuoJinDuText.text = "筛选菜品数量：" + saiXuanShuLiang + "/" + GameDatas.caiPinDatas.Count + "\r\n菜品解锁进度：" + jieSuoShuLiang + "/" + GameDatas.caiPinDatas.Count;
     }
 
     public void RefreshCaiPinKuCun()

@@ -63,9 +63,9 @@ public class ChuShiPanel : BaseErJiPanel
         }
         foreach (var item in GameDatas.chuShis)
         {
-            var preJingli = Instantiate(preChuShiItem, chuShiGrid.transform).GetComponent<PreChuShiItem>();
-            preJingli.SetChuShiData(item);
-            chuShiItemList.Add(preJingli);
+            var chuShiItem = Instantiate(preChuShiItem, chuShiGrid.transform).GetComponent<PreChuShiItem>();
+            chuShiItem.SetChuShiData(item);
+            chuShiItemList.Add(chuShiItem);
         }
         zhaoPinButton.SetAsLastSibling();
         // The count includes the hire button's cell; e.g. 5 cooks plus the button in 3 columns

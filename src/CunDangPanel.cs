@@ -59,10 +59,10 @@ public class CunDangPanel : BaseErJiPanel
 		if(!GameDatas.CheckCunDangVersion())
 		{
 			bool isDeleteAll = false;
-			int currentCunDnagId = GameDatas.GetCurrentCunDangId();
+			int currentCunDangId = GameDatas.GetCurrentCunDangId();
 			// Slot ids run from 0 up to and including the stored current id, and an empty name
 			// marks an id that holds no slot.
-			for (int i = 0; i <= currentCunDnagId; i++)
+			for (int i = 0; i <= currentCunDangId; i++)
 			{
 				string dianPuName = GameDatas.ReadDianPuName(i);
 
@@ -91,8 +91,8 @@ public class CunDangPanel : BaseErJiPanel
 		}
 		cunDangItemList.Clear();
 
-		int currentCunDnagId = GameDatas.GetCurrentCunDangId();
-		for (int i = 0; i <= currentCunDnagId; i++)
+		int currentCunDangId = GameDatas.GetCurrentCunDangId();
+		for (int i = 0; i <= currentCunDangId; i++)
 		{
 			string dianPuName = GameDatas.ReadDianPuName(i);
 

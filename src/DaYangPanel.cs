@@ -69,12 +69,12 @@ public class DaYangPanel : BaseErJiPanel
 
 		// Income is each dish's units sold today times its sale price, summed over the entries
 		// under today's date key. With no entry for today it stays 0.
-		double jinRiCaiPingShouJia = 0;
+		double jinRiCaiPinShouJia = 0;
 		if(GameDatas.riCaiPinXiaoLiangs.ContainsKey(currentDateDayString))
 		{
 			foreach (KeyValuePair<int, int> keyValuePair in GameDatas.riCaiPinXiaoLiangs[currentDateDayString])
 			{
-				jinRiCaiPingShouJia += GameDatas.caiPinDatas[keyValuePair.Key].GetCaiPinShouJia() * keyValuePair.Value;
+				jinRiCaiPinShouJia += GameDatas.caiPinDatas[keyValuePair.Key].GetCaiPinShouJia() * keyValuePair.Value;
 			}
 		}
 
@@ -102,7 +102,7 @@ public class DaYangPanel : BaseErJiPanel
 
 		jinRiShuJuText.text = "今日接待顾客：" + hongSe + CommonDefine.NumberToString(GameDatas.jinRiJieDaiGuKeShu) +
 		                      "</color>\r\n" + "今日用餐顾客：" + hongSe + CommonDefine.NumberToString(GameDatas.jinRiYongCanGuKeShu) + "（"
-		                      + jiaoSu + "%）</color>\r\n" + "今日营业收入：" + hongSe + CommonDefine.NumberToString(jinRiCaiPingShouJia) + "元" +
+		                      + jiaoSu + "%）</color>\r\n" + "今日营业收入：" + hongSe + CommonDefine.NumberToString(jinRiCaiPinShouJia) + "元" +
 		                      "</color>\r\n" + "今日采购支出：" + hongSe + CommonDefine.NumberToString(GameDatas.jinRiCaiGouZhiChu) + "元" +
 		                      "</color>\r\n" + "宣传费用平摊：" + hongSe + CommonDefine.NumberToString(huaFei) + "元</color>";
 
@@ -161,7 +161,7 @@ public class DaYangPanel : BaseErJiPanel
 
 		// Net profit is income minus purchases minus the promotion share, then minus the cost
 		// total at index 4 of GetRiZhiChu.
-		double jinRiCunLiRun = jinRiCaiPingShouJia - GameDatas.jinRiCaiGouZhiChu - huaFei;
+		double jinRiCunLiRun = jinRiCaiPinShouJia - GameDatas.jinRiCaiGouZhiChu - huaFei;
 
 		jinRiCunLiRun -= riFeiYongList[4];
 		riCunLiRunText.text += "\r\n今日纯利润：" + hongSe + CommonDefine.NumberToString(jinRiCunLiRun) + "元</color>";

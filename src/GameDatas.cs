@@ -106,7 +106,7 @@ public class GameDatas {
     public const int MaxXingJi = 5;
 
     
-    public static Dictionary<enAddButtonStatus, int> addButtongZhuangTaiChiXuShiJians = new Dictionary<enAddButtonStatus, int>()
+    public static Dictionary<enAddButtonStatus, int> addButtonZhuangTaiChiXuShiJians = new Dictionary<enAddButtonStatus, int>()
     {
         { enAddButtonStatus.AddZhuoZi, 2 },
         { enAddButtonStatus.KuoZuMianJi, 5 },
@@ -301,12 +301,12 @@ public class GameDatas {
     /// </summary>
     public static bool CheckCunDangVersion()
     {
-        int cunDangDangVersion = 0;
+        int cunDangVersion = 0;
         if(PlayerPrefs.HasKey(CunDangVersionKey))
         {
-            cunDangDangVersion = PlayerPrefs.GetInt(CunDangVersionKey);
+            cunDangVersion = PlayerPrefs.GetInt(CunDangVersionKey);
         }
-        if(cunDangDangVersion!=CunDangVersion)
+        if(cunDangVersion!=CunDangVersion)
         {
             PlayerPrefs.SetInt(CunDangVersionKey, CunDangVersion);
             PlayerPrefs.Save();

@@ -34,29 +34,29 @@ public class KuCunShiCai
         var sortRiQiLists = GetSortCaiGouRiQi();
         // Oldest production date is used first. If the amount asked for is more than the stock,
         // every date is emptied and the rest of the amount goes nowhere.
-        foreach (var lists in sortRiQiLists)
+        foreach (var riQi in sortRiQiLists)
         {
             // 剩余数量是否大于用掉量
-            if (shiCaiDatas[lists] >= shuLiang)
+            if (shiCaiDatas[riQi] >= shuLiang)
             {
-                shiCaiDatas[lists] -= shuLiang;
+                shiCaiDatas[riQi] -= shuLiang;
                 // 本天的食材用完
-                if (shiCaiDatas[lists] == 0)
+                if (shiCaiDatas[riQi] == 0)
                 {
-                    xuYaoRemoveRiQiList.Add(lists);
+                    xuYaoRemoveRiQiList.Add(riQi);
                 }
                 break;
             }
             else
             {
-                xuYaoRemoveRiQiList.Add(lists);
-                shuLiang -= shiCaiDatas[lists];
+                xuYaoRemoveRiQiList.Add(riQi);
+                shuLiang -= shiCaiDatas[riQi];
             }
         }
         // 删除字典的数据
-        foreach (var lists in xuYaoRemoveRiQiList)
+        foreach (var riQi in xuYaoRemoveRiQiList)
         {
-            shiCaiDatas.Remove(lists);
+            shiCaiDatas.Remove(riQi);
         }
         // 是否库存已经为空
         if (GetKuCunShuLiang() <= 0)

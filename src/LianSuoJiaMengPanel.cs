@@ -53,9 +53,9 @@ public class LianSuoJiaMengPanel : BaseErJiPanel
 		int _num = lanSuoItemList.Count + 1;
 		int _row= grid.constraintCount;
 		int _col = (_num + _row - 1) / _row;
-		float _girdHeight = _col * grid.cellSize.y;
-		_girdHeight += (_col - 1) * grid.spacing.y;
-		grid.GetComponent<RectTransform>().SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, _girdHeight);
+		float _gridHeight = _col * grid.cellSize.y;
+		_gridHeight += (_col - 1) * grid.spacing.y;
+		grid.GetComponent<RectTransform>().SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, _gridHeight);
 		addLianSuoButton.SetAsLastSibling();
 
 		huiZongText.text = "连锁加盟店：" + GameDatas.lianSuoJiaMengDatas.Count + "/" + RoleController.GetMaxLianSuoJiaMengDian();

@@ -296,14 +296,14 @@ public class MainUIPanel : MonoBehaviour
             chuLiZhuangTaiGo.SetActive(true);
             // Days left are the duration minus whole days since work began. For example, a 3-day
             // job started 1 day ago shows 2.
-            chuLiZhuangTaiText.text = "新餐桌安装中\r\n<剩余" + (GameDatas.addButtongZhuangTaiChiXuShiJians[GameDatas.addButtonStatus]
+            chuLiZhuangTaiText.text = "新餐桌安装中\r\n<剩余" + (GameDatas.addButtonZhuangTaiChiXuShiJians[GameDatas.addButtonStatus]
                 - (GameDatas.GetCurrentDateDay() - GameDatas.addButtonStatusStartShiJian).Days)
                 + "天>";
         }
         else if (GameDatas.addButtonStatus == enAddButtonStatus.KuoZuMianJi)
         {
             chuLiZhuangTaiGo.SetActive(true);
-            chuLiZhuangTaiText.text = "新店面装修中\r\n<剩余" + (GameDatas.addButtongZhuangTaiChiXuShiJians[GameDatas.addButtonStatus] - (GameDatas.GetCurrentDateDay() - GameDatas.addButtonStatusStartShiJian).Days) + "天>";
+            chuLiZhuangTaiText.text = "新店面装修中\r\n<剩余" + (GameDatas.addButtonZhuangTaiChiXuShiJians[GameDatas.addButtonStatus] - (GameDatas.GetCurrentDateDay() - GameDatas.addButtonStatusStartShiJian).Days) + "天>";
         }
     }
 
@@ -472,7 +472,7 @@ public class MainUIPanel : MonoBehaviour
         double newZhuoZiAutoTime = RoleController.GetZiDongJieZhangShiJian(GameDatas.zhuoZis.Count + 1, int.MaxValue);
 
         // The maintenance increase is the daily cost with one more table minus the cost now.
-        string queRen = "花费" + CommonDefine.NumberToString(xiaoHaoZiJin) + "元新增一张餐桌，新餐桌占地" + 5 + "㎡，新餐桌的购买和安装需要" + GameDatas.addButtongZhuangTaiChiXuShiJians[enAddButtonStatus.AddZhuoZi] + "天时间\r\n\r\n新餐桌投入使用后餐桌的自动结账时间减少到" + CommonDefine.NumberToString(newZhuoZiAutoTime) + "分钟/桌(前" + 12 + "张餐桌自动结账时间固定为" + 30 + "分钟/桌)，店铺日维护费用增加" + CommonDefine.NumberToString(RoleController.GetRiWeiFuFeiYong(GameDatas.zhuoZis.Count + 1) - RoleController.GetRiWeiFuFeiYong(GameDatas.zhuoZis.Count)) + "元/天";
+        string queRen = "花费" + CommonDefine.NumberToString(xiaoHaoZiJin) + "元新增一张餐桌，新餐桌占地" + 5 + "㎡，新餐桌的购买和安装需要" + GameDatas.addButtonZhuangTaiChiXuShiJians[enAddButtonStatus.AddZhuoZi] + "天时间\r\n\r\n新餐桌投入使用后餐桌的自动结账时间减少到" + CommonDefine.NumberToString(newZhuoZiAutoTime) + "分钟/桌(前" + 12 + "张餐桌自动结账时间固定为" + 30 + "分钟/桌)，店铺日维护费用增加" + CommonDefine.NumberToString(RoleController.GetRiWeiFuFeiYong(GameDatas.zhuoZis.Count + 1) - RoleController.GetRiWeiFuFeiYong(GameDatas.zhuoZis.Count)) + "元/天";
         // The queue cap rises by one when the new table count is a multiple of 3. For example,
         // going from 8 tables to 9 shows this line.
         if ((GameDatas.zhuoZis.Count + 1) % 3 == 0)
@@ -541,7 +541,7 @@ public class MainUIPanel : MonoBehaviour
         // Space grows in steps of 50 ㎡, so area / 50 (integer division) indexes the next rent
         // entry. For example, 150 ㎡ reads entry 3.
         double nextRiZuJin = GameDatas.fangChanDatas[RoleController.GetDianPuMianJi() / 50].riZuJin;
-        GameManager.gameManagerInsta.selectPanel.ShowPanel("扩租" + 50 + "㎡火锅店面积，需要花费" + CommonDefine.NumberToString(zhuangXiuHuaFei) + "元进行为期" + GameDatas.addButtongZhuangTaiChiXuShiJians[enAddButtonStatus.KuoZuMianJi] + "天的装修，店铺租金增加" + CommonDefine.NumberToString(nextRiZuJin) + "元/天（装修期间不收租金），是否确认扩租？", "取  消", "确  定", index =>
+        GameManager.gameManagerInsta.selectPanel.ShowPanel("扩租" + 50 + "㎡火锅店面积，需要花费" + CommonDefine.NumberToString(zhuangXiuHuaFei) + "元进行为期" + GameDatas.addButtonZhuangTaiChiXuShiJians[enAddButtonStatus.KuoZuMianJi] + "天的装修，店铺租金增加" + CommonDefine.NumberToString(nextRiZuJin) + "元/天（装修期间不收租金），是否确认扩租？", "取  消", "确  定", index =>
         {
             if (index == 0)
             {
@@ -626,7 +626,7 @@ public class MainUIPanel : MonoBehaviour
         string promptString = string.Empty;
 
         List<enAdZengYi> keYongZengYiList = new List<enAdZengYi>();
-        string arrg = "\r\n";
+        string huanHang = "\r\n";
         int num = 1;
         foreach (enAdZengYi item in System.Enum.GetValues(typeof(enAdZengYi)))
         {
@@ -637,7 +637,7 @@ public class MainUIPanel : MonoBehaviour
 
             if (promptString != string.Empty)
             {
-                promptString += arrg;
+                promptString += huanHang;
             }
             promptString += num++ + "、持续" + GameDatas.AdZengYiStatusChiXuShiJians[item] + "天" + CommonDefine.GetEnumDescription(item);
 
@@ -677,7 +677,7 @@ public class MainUIPanel : MonoBehaviour
             }
         }
 
-        promptString = "立即激活以下增益状态：" + arrg + promptString + arrg + "<需要完整观看一段15-30秒的赞助商广告>";
+        promptString = "立即激活以下增益状态：" + huanHang + promptString + huanHang + "<需要完整观看一段15-30秒的赞助商广告>";
         GameManager.gameManagerInsta.selectPanel.ShowPanel(promptString, "取  消", "激  活", index =>
         {
             if (index == 0)
@@ -798,18 +798,18 @@ public class MainUIPanel : MonoBehaviour
     {
         GameManager.gameManagerInsta.soundManager.PlayButtonSound();
 
-        string arrg = string.Empty;
+        string queRen = string.Empty;
         if (GameDatas.addButtonStatus == enAddButtonStatus.AddZhuoZi)
         {
-            arrg = "立即完成新餐桌的安装？\r\n<需要完整观看一段15-30秒的赞助商广告>";
+            queRen = "立即完成新餐桌的安装？\r\n<需要完整观看一段15-30秒的赞助商广告>";
         }
         else if (GameDatas.addButtonStatus == enAddButtonStatus.KuoZuMianJi)
         {
-            arrg = "立即完成新店面的装修？\r\n<需要完整观看一段15-30秒的赞助商广告>";
+            queRen = "立即完成新店面的装修？\r\n<需要完整观看一段15-30秒的赞助商广告>";
         }
 
         // If no work is in progress, the dialog text is left empty.
-        GameManager.gameManagerInsta.selectPanel.ShowPanel(arrg, "取  消", "确  定", index =>
+        GameManager.gameManagerInsta.selectPanel.ShowPanel(queRen, "取  消", "确  定", index =>
         {
             if (index == 0)
             {
@@ -978,7 +978,7 @@ public class MainUIPanel : MonoBehaviour
 
             int num = 1;
             int tiaoJianIndex = 0;
-            string arrg = string.Empty;
+            string yanSeString = string.Empty;
             // Condition keys 0 to 4 are checked in a fixed order. A line is shown only if its key
             // is present, and num advances only for shown lines, so the numbering has no gaps.
             Dictionary<int, bool> tiaoJians = RoleController.CheckShengJiTiaoJians();
@@ -986,7 +986,7 @@ public class MainUIPanel : MonoBehaviour
             if (tiaoJians.ContainsKey(tiaoJianIndex))
             {
                 // Met conditions are green; unmet ones are grey.
-                arrg = tiaoJians[tiaoJianIndex] ? "<color=#93dd79>" : wuString;
+                yanSeString = tiaoJians[tiaoJianIndex] ? "<color=#93dd79>" : wuString;
 
                 int yiJieSuoShuLiang = 0;
                 foreach (KeyValuePair<int, CaiPin> item in GameDatas.caiPinDatas)
@@ -998,13 +998,13 @@ public class MainUIPanel : MonoBehaviour
                     yiJieSuoShuLiang += 1;
                 }
 
-                prompt += "\r\n" + arrg + (num++) + "、菜品解锁进度不低于" + nextDengJiData.needJieSuoCaiPinShuLiang + "（当前" + yiJieSuoShuLiang + "）" + "</color>";
+                prompt += "\r\n" + yanSeString + (num++) + "、菜品解锁进度不低于" + nextDengJiData.needJieSuoCaiPinShuLiang + "（当前" + yiJieSuoShuLiang + "）" + "</color>";
             }
 
             tiaoJianIndex += 1;
             if (tiaoJians.ContainsKey(tiaoJianIndex))
             {
-                arrg = tiaoJians[tiaoJianIndex] ? "<color=#93dd79>" : wuString;
+                yanSeString = tiaoJians[tiaoJianIndex] ? "<color=#93dd79>" : wuString;
 
                 int yiWuXingShuLiang = 0;
                 foreach (KeyValuePair<int, CaiPin> item in GameDatas.caiPinDatas)
@@ -1023,31 +1023,31 @@ public class MainUIPanel : MonoBehaviour
                     yiWuXingShuLiang += 1;
                 }
 
-                prompt += "\r\n" + arrg + (num++) + "、至少拥有" + nextDengJiData.maxCaiPinDengJiShuLiang + "个评级不低于" + nextDengJiData.needMaxCaiPinDengJi + "星的菜品（当前" + yiWuXingShuLiang + "）" + "</color>";
+                prompt += "\r\n" + yanSeString + (num++) + "、至少拥有" + nextDengJiData.maxCaiPinDengJiShuLiang + "个评级不低于" + nextDengJiData.needMaxCaiPinDengJi + "星的菜品（当前" + yiWuXingShuLiang + "）" + "</color>";
             }
 
             tiaoJianIndex += 1;
             if (tiaoJians.ContainsKey(tiaoJianIndex))
             {
-                arrg = tiaoJians[tiaoJianIndex] ? "<color=#93dd79>" : wuString;
+                yanSeString = tiaoJians[tiaoJianIndex] ? "<color=#93dd79>" : wuString;
 
-                prompt += "\r\n" + arrg + (num++) + "、店铺餐桌数量不低于" + CommonDefine.NumberToString(nextDengJiData.dianPuZhuoZiShuLiang) + "个（当前" + GameDatas.zhuoZis.Count + "）" + "</color>";
+                prompt += "\r\n" + yanSeString + (num++) + "、店铺餐桌数量不低于" + CommonDefine.NumberToString(nextDengJiData.dianPuZhuoZiShuLiang) + "个（当前" + GameDatas.zhuoZis.Count + "）" + "</color>";
             }
 
             tiaoJianIndex += 1;
             if (tiaoJians.ContainsKey(tiaoJianIndex))
             {
-                arrg = tiaoJians[tiaoJianIndex] ? "<color=#93dd79>" : wuString;
+                yanSeString = tiaoJians[tiaoJianIndex] ? "<color=#93dd79>" : wuString;
 
-                prompt += "\r\n" + arrg + (num++) + "、拥有的连锁店数量不少于" + nextDengJiData.lianSuoDianShuLiang + "个（当前" + GameDatas.lianSuoJiaMengDatas.Count + "）" + "</color>";
+                prompt += "\r\n" + yanSeString + (num++) + "、拥有的连锁店数量不少于" + nextDengJiData.lianSuoDianShuLiang + "个（当前" + GameDatas.lianSuoJiaMengDatas.Count + "）" + "</color>";
             }
 
             tiaoJianIndex += 1;
             if (tiaoJians.ContainsKey(tiaoJianIndex))
             {
-                arrg = tiaoJians[tiaoJianIndex] ? "<color=#93dd79>" : wuString;
+                yanSeString = tiaoJians[tiaoJianIndex] ? "<color=#93dd79>" : wuString;
 
-                prompt += "\r\n" + arrg + (num++) + "、近" + 30 + "天日均纯利润不低于" + CommonDefine.NumberToString(nextDengJiData.riJunLiRun) + "元/天（当前" + CommonDefine.NumberToString(RoleController.GetRiJunCunLiRun()) + "元/天）" + "</color>";
+                prompt += "\r\n" + yanSeString + (num++) + "、近" + 30 + "天日均纯利润不低于" + CommonDefine.NumberToString(nextDengJiData.riJunLiRun) + "元/天（当前" + CommonDefine.NumberToString(RoleController.GetRiJunCunLiRun()) + "元/天）" + "</color>";
             }
 
             tiaoJianIndex += 1;

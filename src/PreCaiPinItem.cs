@@ -167,13 +167,13 @@ public class PreCaiPinItem : MonoBehaviour
             // before anything else reads it. Any return between these lines would leave the dish
             // one level too high.
             caiPin.caiPinJiBie++;
-            double nextyShouJia = caiPin.GetCaiPinShouJia();
+            double nextShouJia = caiPin.GetCaiPinShouJia();
             caiPin.caiPinJiBie--;
             string shuoMing = "对" + caiPin.caiPinName +
                     "进行改良：\r\n1、改良成功率为" + CommonDefine.NumberToString(caiPin.GetGaiJinChengGongLv() * 100) +
                     "%\r\n2、消耗资金" + CommonDefine.NumberToString(gaiJinCost) +
                     "元\r\n3、改进成功后售价由" + CommonDefine.NumberToString(caiPin.GetCaiPinShouJia()) +
-                    "元/份提升到" + CommonDefine.NumberToString(nextyShouJia) +
+                    "元/份提升到" + CommonDefine.NumberToString(nextShouJia) +
                     "元/份\r\n<color=#93dd79>4、改良成功后只能由评级不低于" + (caiPin.caiPinJiBie + 1) + "星的厨师出菜</color>\r\n\r\n" +
                     "是否改进菜品？";
             GameManager.gameManagerInsta.selectPanel.ShowPanel(shuoMing, "取  消", "确  定", (index) =>

@@ -200,15 +200,15 @@ public class PreChuShiItem : MonoBehaviour
         int chaJingYan = GameDatas.XingJiChuCaiCiShus[nowXingJi + 1] - chuShi.yiChuCaiCiShu;
         chuShi.yiChuCaiCiShu += chaJingYan;
         int chuShiXinZi = chuShi.GetXinZi();
-        double needChuChaiSpeed = chuShi.GetChuCaiSuDu();
+        double needChuCaiSpeed = chuShi.GetChuCaiSuDu();
         chuShi.yiChuCaiCiShu -= chaJingYan;
 
         // The experience cost shown here is the gap between the two values from GetShengJiJingYan.
         // The same gap is charged in needJingYan below.
-        string shuoMin = "消耗" + CommonDefine.NumberToString(jingYans[1] - jingYans[0])
+        string shuoMing = "消耗" + CommonDefine.NumberToString(jingYans[1] - jingYans[0])
             + "点可分配厨师经验将该名厨师的评级晋升至" + (chuShi.GetChuShiXingJi() + 1) + "星，晋升后该厨师薪资变为"
-            + CommonDefine.NumberToString(chuShiXinZi) + "元/天、出菜速度变为" + CommonDefine.NumberToString(needChuChaiSpeed) + "分钟/份，是否立即晋升该厨师的评级？";
-        GameManager.gameManagerInsta.selectPanel.ShowPanel(shuoMin, "取  消", "确  定", (index) =>
+            + CommonDefine.NumberToString(chuShiXinZi) + "元/天、出菜速度变为" + CommonDefine.NumberToString(needChuCaiSpeed) + "分钟/份，是否立即晋升该厨师的评级？";
+        GameManager.gameManagerInsta.selectPanel.ShowPanel(shuoMing, "取  消", "确  定", (index) =>
         {
             if (index == 0)
             {

@@ -1361,7 +1361,7 @@ public class RoleController
         {
             // Construction finishes once the configured number of game days has passed since it
             // started.
-            if ((GameDatas.GetCurrentDateDay() - GameDatas.addButtonStatusStartShiJian).Days >= GameDatas.addButtongZhuangTaiChiXuShiJians[GameDatas.addButtonStatus])
+            if ((GameDatas.GetCurrentDateDay() - GameDatas.addButtonStatusStartShiJian).Days >= GameDatas.addButtonZhuangTaiChiXuShiJians[GameDatas.addButtonStatus])
             {
                 DoAddButtonStatusOver();
             }
@@ -1470,12 +1470,12 @@ public class RoleController
         {
             // Each loan is repaid over 7 days. A 7000 loan taken 2 days ago leaves 1000 * 5 =
             // 5000. Loans dated in the future count all 7 days.
-            int heYong = 7;
+            int shengYuTianShu = 7;
             if (GameDatas.GetCurrentDateDay() >= item.Key)
             {
-                heYong -= (GameDatas.GetCurrentDateDay() - item.Key).Days;
+                shengYuTianShu -= (GameDatas.GetCurrentDateDay() - item.Key).Days;
             }
-            result += item.Value / 7 * heYong;
+            result += item.Value / 7 * shengYuTianShu;
         }
         return result;
     }
@@ -1571,18 +1571,18 @@ public class RoleController
         }
         if (shengJiTiaoJian.needMaxCaiPinDengJi != 0)
         {
-            int maxCaiPinDengJiLiang = 0;
+            int maxCaiPinDengJiShuLiang = 0;
             foreach (var item in GameDatas.caiPinDatas)
             {
                 if (item.Value.isJieSuo)
                 {
                     if (item.Value.caiPinJiBie >= shengJiTiaoJian.needMaxCaiPinDengJi)
                     {
-                        maxCaiPinDengJiLiang += 1;
+                        maxCaiPinDengJiShuLiang += 1;
                     }
                 }
             }
-            canUseBtnIndex.Add(1, maxCaiPinDengJiLiang >= shengJiTiaoJian.maxCaiPinDengJiShuLiang);
+            canUseBtnIndex.Add(1, maxCaiPinDengJiShuLiang >= shengJiTiaoJian.maxCaiPinDengJiShuLiang);
         }
         if(shengJiTiaoJian.dianPuZhuoZiShuLiang != 0)
         {
@@ -1605,7 +1605,7 @@ public class RoleController
     /// <returns></returns>
     public static double GetRiJunCunLiRun()
     {
-        double riCeYongJingLiRun = 0;
+        double riJunCunLiRun = 0;
         // This is the mean of every recorded day, or 0 with no records.
         if (GameDatas.riLiRuns.Count != 0)
         {
@@ -1614,9 +1614,9 @@ public class RoleController
             {
                 sumRiLiRuns += item;
             }
-            riCeYongJingLiRun = sumRiLiRuns / GameDatas.riLiRuns.Count;
+            riJunCunLiRun = sumRiLiRuns / GameDatas.riLiRuns.Count;
         }
-        return riCeYongJingLiRun;
+        return riJunCunLiRun;
     }
 
     private static void DoDianPuBuffCheck()
