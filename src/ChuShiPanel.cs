@@ -119,7 +119,7 @@ public class ChuShiPanel : BaseErJiPanel
     public void OnZhaoPinButtonClick()
     {
         GameManager.gameManagerInsta.soundManager.PlayButtonSound();
-        GameManager.gameManagerInsta.selectPanel.ShowPanel("花费" + CommonDefine.NumberToString(1000d) + "元招聘一名厨师，确认招聘？", "取  消", "确  定", (index) =>
+        GameManager.gameManagerInsta.selectPanel.ShowPanel("花费" + CommonDefine.NumberToString(GameDatas.zhaoPinHuaFei) + "元招聘一名厨师，确认招聘？", "取  消", "确  定", (index) =>
         {
             if (index == 0)
             {
@@ -132,11 +132,11 @@ public class ChuShiPanel : BaseErJiPanel
                 GameManager.gameManagerInsta.ShowPromptText("可招聘厨师数量达到上限");
                 return;
             }
-            if (GameDatas.roleJiaMiData.ziJin < 1000d)
+            if (GameDatas.roleJiaMiData.ziJin < GameDatas.zhaoPinHuaFei)
             {
                 // A loan for the missing amount is offered, and hiring goes ahead only if the loan
                 // was booked.
-                GameManager.gameManagerInsta.ShowDaiKuanSelect(1000d - GameDatas.roleJiaMiData.ziJin, (isDaiKuan) =>
+                GameManager.gameManagerInsta.ShowDaiKuanSelect(GameDatas.zhaoPinHuaFei - GameDatas.roleJiaMiData.ziJin, (isDaiKuan) =>
                 {
                     if (isDaiKuan)
                     {
@@ -153,7 +153,7 @@ public class ChuShiPanel : BaseErJiPanel
 
     void DoZhaoPin()
     {
-        RoleController.DoZiJinBianHua(-1000d);
+        RoleController.DoZiJinBianHua(-GameDatas.zhaoPinHuaFei);
         RoleController.DoGetNewChuShi();
         // The panel is rebuilt without sorting, so the list keeps its order after the new cook is
         // added.

@@ -234,7 +234,7 @@ public class DaYangPanel : BaseErJiPanel
 			// value / 7 * 1.2, so a 7000 loan adds 1200.
 			if(keyValuePair.Key <= GameDatas.GetCurrentDateDay())
 			{
-				dianJiDaiKuan += keyValuePair.Value / 7 * 1.2f;
+				dianJiDaiKuan += keyValuePair.Value / GameDatas.DaiKuanQiXian * 1.2f;
 			}
 		}
 
@@ -316,7 +316,7 @@ public class DaYangPanel : BaseErJiPanel
 
 		GameDatas.riLiRuns.Add(jinRiCunLiRun);
 		// Keeps at most the 30 most recent daily profits by dropping the oldest.
-		if(GameDatas.riLiRuns.Count > 30)
+		if(GameDatas.riLiRuns.Count > GameDatas.RiLiRunTianShu)
 		{
 			GameDatas.riLiRuns.RemoveAt(0);
 		}

@@ -139,7 +139,7 @@ public class FuWuYuanPanel : BaseErJiPanel
 	public void OnZhaoPinButtonClick()
 	{
 		GameManager.gameManagerInsta.soundManager.PlayButtonSound();
-		GameManager.gameManagerInsta.selectPanel.ShowPanel("花费" + CommonDefine.NumberToString(1000d) + "元招聘一名服务员，确认招聘？", "取  消", "确  定", delegate(int index)
+		GameManager.gameManagerInsta.selectPanel.ShowPanel("花费" + CommonDefine.NumberToString(GameDatas.zhaoPinHuaFei) + "元招聘一名服务员，确认招聘？", "取  消", "确  定", delegate(int index)
 		{
 			if(index == 0)
 			{
@@ -148,9 +148,9 @@ public class FuWuYuanPanel : BaseErJiPanel
 
 			// With less than 1000 in funds, a loan for the shortfall is offered, and hiring
 			// happens only if it is accepted.
-			if(GameDatas.roleJiaMiData.ziJin < 1000)
+			if(GameDatas.roleJiaMiData.ziJin < GameDatas.zhaoPinHuaFei)
 			{
-				GameManager.gameManagerInsta.ShowDaiKuanSelect(1000 - GameDatas.roleJiaMiData.ziJin, delegate(bool isDaiKuan)
+				GameManager.gameManagerInsta.ShowDaiKuanSelect(GameDatas.zhaoPinHuaFei - GameDatas.roleJiaMiData.ziJin, delegate(bool isDaiKuan)
 				{
 					if(isDaiKuan)
 					{
@@ -167,7 +167,7 @@ public class FuWuYuanPanel : BaseErJiPanel
 
 	void DoZhaoPin()
 	{
-		RoleController.DoZiJinBianHua(-1000);
+		RoleController.DoZiJinBianHua(-GameDatas.zhaoPinHuaFei);
 		RoleController.DoGetNewFuWuYuan();
 		// Passing false keeps the current order, so no sort moves the new waiter's item.
 		RefreshPanel(false);

@@ -151,7 +151,7 @@ public class GameManager : MonoBehaviour
         if (GameDatas.roleJiaMiData.ziJin == -1)
         {
             GameDatas.roleJiaMiData.ziJin = 0;
-            RoleController.DoZiJinBianHua(20000);
+            RoleController.DoZiJinBianHua(GameDatas.ChuShiZiJin);
         }
         mainUIPanel.ShowPanel();
         // A store waiting to open starts no timer; a store waiting to pay its fees shows
@@ -265,10 +265,10 @@ public class GameManager : MonoBehaviour
     {
         // Daily interest is 20% of the loan spread over 7 days; e.g. a loan of 7000 is repaid as
         // 1000 principal plus 200 interest each day.
-        var jinErZhongXiao = daiKuanJingE * 0.2f / 7;
+        var jinErZhongXiao = daiKuanJingE * GameDatas.DaiKuanLiXi / GameDatas.DaiKuanQiXian;
         var yiYongDaiKuan = RoleController.GetShengYuDaiKuanBenJin();
-        selectPanel.ShowPanel("资金不足，可向银行贷款" + CommonDefine.NumberToString(daiKuanJingE) + "元完成本次操作，贷款资金分" + 7 + "天偿还（从明天开始），每天偿还"
-            + CommonDefine.NumberToString(daiKuanJingE / 7) + "元本金" + "+" + CommonDefine.NumberToString(jinErZhongXiao) + "元利息"
+        selectPanel.ShowPanel("资金不足，可向银行贷款" + CommonDefine.NumberToString(daiKuanJingE) + "元完成本次操作，贷款资金分" + GameDatas.DaiKuanQiXian + "天偿还（从明天开始），每天偿还"
+            + CommonDefine.NumberToString(daiKuanJingE / GameDatas.DaiKuanQiXian) + "元本金" + "+" + CommonDefine.NumberToString(jinErZhongXiao) + "元利息"
             + "<可贷款总额与店铺等级和利润相关，当前可贷款总额为" + CommonDefine.NumberToString(RoleController.GetDaiKuanShangXian())
             + "元，已贷款" + CommonDefine.NumberToString(yiYongDaiKuan) + "元，特别注意：若贷款后资金仍无法支付每日费用，则店铺宣布倒闭>"
             + "\r\n是否确认贷款？", "取  消", "确  定", (index) =>

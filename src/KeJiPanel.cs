@@ -33,7 +33,7 @@ public class KeJiPanel : BaseErJiPanel
 		{
 			// The cell count is the data count in whole tens, times four. 25 entries give 25/10*4
 			// = 8 cells.
-			int _num = GameDatas.keJiDatas.Count / 10 * 4;
+			int _num = GameDatas.keJiDatas.Count / GameDatas.KeJiItemDengJiCount * 4;
 			for (int i = 0;i < _num;++i)
 			{
 				PreKeJiItem keJiItem = Instantiate(preKeJiItemGo, grid.transform).GetComponent<PreKeJiItem>();

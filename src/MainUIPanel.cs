@@ -105,9 +105,9 @@ public class MainUIPanel : MonoBehaviour
     {
         // These lock thresholds (5, 7, 2) match the level checks in OnKeJiButtonClick,
         // OnGuoDiButtonClick and OnShuaiMaiButtonClick.
-        keJiSuoFlgGo.SetActive(GameDatas.dianPuDengJi < 5);
-        guoDiSuoFlgGo.SetActive(GameDatas.dianPuDengJi < 7);
-        shuaiMaiSuoFlgGo.SetActive(GameDatas.dianPuDengJi < 2);
+        keJiSuoFlgGo.SetActive(GameDatas.dianPuDengJi < GameDatas.KaiFangKeJiDianPuDengJi);
+        guoDiSuoFlgGo.SetActive(GameDatas.dianPuDengJi < GameDatas.KaiFangGuoDiDianPuDengJi);
+        shuaiMaiSuoFlgGo.SetActive(GameDatas.dianPuDengJi < GameDatas.ShuaiMaiDianPuDengJi);
     }
 
     public void RefreshSuiJiShiJian()
@@ -282,7 +282,7 @@ public class MainUIPanel : MonoBehaviour
         {
             // Each table uses 5 ㎡. Once the tables fill the floor (for example, 10 tables in 50
             // ㎡), renting more space is offered instead of a new table.
-            if (GameDatas.zhuoZis.Count * 5 >= RoleController.GetDianPuMianJi())
+            if (GameDatas.zhuoZis.Count * GameDatas.ZhuoZiMianJi >= RoleController.GetDianPuMianJi())
             {
                 addMianJiButtonGo.SetActive(true);
             }
@@ -315,7 +315,7 @@ public class MainUIPanel : MonoBehaviour
         dianPuMianJiText.text = "面积：" + CommonDefine.NumberToString(RoleController.GetDianPuMianJi()) + "㎡";
         // Free area is the total minus 5 ㎡ per table. For example, 100 ㎡ with 12 tables shows 40
         // ㎡.
-        dianPuMianJiText.text += "(" + (RoleController.GetDianPuMianJi() - GameDatas.zhuoZis.Count * 5) + "㎡)";
+        dianPuMianJiText.text += "(" + (RoleController.GetDianPuMianJi() - GameDatas.zhuoZis.Count * GameDatas.ZhuoZiMianJi) + "㎡)";
     }
 
     /// <summary>
@@ -472,7 +472,7 @@ public class MainUIPanel : MonoBehaviour
         double newZhuoZiAutoTime = RoleController.GetZiDongJieZhangShiJian(GameDatas.zhuoZis.Count + 1, int.MaxValue);
 
         // The maintenance increase is the daily cost with one more table minus the cost now.
-        string queRen = "花费" + CommonDefine.NumberToString(xiaoHaoZiJin) + "元新增一张餐桌，新餐桌占地" + 5 + "㎡，新餐桌的购买和安装需要" + GameDatas.addButtonZhuangTaiChiXuShiJians[enAddButtonStatus.AddZhuoZi] + "天时间\r\n\r\n新餐桌投入使用后餐桌的自动结账时间减少到" + CommonDefine.NumberToString(newZhuoZiAutoTime) + "分钟/桌(前" + 12 + "张餐桌自动结账时间固定为" + 30 + "分钟/桌)，店铺日维护费用增加" + CommonDefine.NumberToString(RoleController.GetRiWeiFuFeiYong(GameDatas.zhuoZis.Count + 1) - RoleController.GetRiWeiFuFeiYong(GameDatas.zhuoZis.Count)) + "元/天";
+        string queRen = "花费" + CommonDefine.NumberToString(xiaoHaoZiJin) + "元新增一张餐桌，新餐桌占地" + GameDatas.ZhuoZiMianJi + "㎡，新餐桌的购买和安装需要" + GameDatas.addButtonZhuangTaiChiXuShiJians[enAddButtonStatus.AddZhuoZi] + "天时间\r\n\r\n新餐桌投入使用后餐桌的自动结账时间减少到" + CommonDefine.NumberToString(newZhuoZiAutoTime) + "分钟/桌(前" + GameDatas.GuDingZiDongJieZhangTimeZhuoZi + "张餐桌自动结账时间固定为" + GameDatas.ZiDongJieZhangTime + "分钟/桌)，店铺日维护费用增加" + CommonDefine.NumberToString(RoleController.GetRiWeiFuFeiYong(GameDatas.zhuoZis.Count + 1) - RoleController.GetRiWeiFuFeiYong(GameDatas.zhuoZis.Count)) + "元/天";
         // The queue cap rises by one when the new table count is a multiple of 3. For example,
         // going from 8 tables to 9 shows this line.
         if ((GameDatas.zhuoZis.Count + 1) % 3 == 0)
@@ -540,8 +540,8 @@ public class MainUIPanel : MonoBehaviour
 
         // Space grows in steps of 50 ㎡, so area / 50 (integer division) indexes the next rent
         // entry. For example, 150 ㎡ reads entry 3.
-        double nextRiZuJin = GameDatas.fangChanDatas[RoleController.GetDianPuMianJi() / 50].riZuJin;
-        GameManager.gameManagerInsta.selectPanel.ShowPanel("扩租" + 50 + "㎡火锅店面积，需要花费" + CommonDefine.NumberToString(zhuangXiuHuaFei) + "元进行为期" + GameDatas.addButtonZhuangTaiChiXuShiJians[enAddButtonStatus.KuoZuMianJi] + "天的装修，店铺租金增加" + CommonDefine.NumberToString(nextRiZuJin) + "元/天（装修期间不收租金），是否确认扩租？", "取  消", "确  定", index =>
+        double nextRiZuJin = GameDatas.fangChanDatas[RoleController.GetDianPuMianJi() / GameDatas.KuoZuMianJi].riZuJin;
+        GameManager.gameManagerInsta.selectPanel.ShowPanel("扩租" + GameDatas.KuoZuMianJi + "㎡火锅店面积，需要花费" + CommonDefine.NumberToString(zhuangXiuHuaFei) + "元进行为期" + GameDatas.addButtonZhuangTaiChiXuShiJians[enAddButtonStatus.KuoZuMianJi] + "天的装修，店铺租金增加" + CommonDefine.NumberToString(nextRiZuJin) + "元/天（装修期间不收租金），是否确认扩租？", "取  消", "确  定", index =>
         {
             if (index == 0)
             {
@@ -873,7 +873,7 @@ public class MainUIPanel : MonoBehaviour
                 GameManager.gameManagerInsta.selectPanel.ShowPanel("【店铺资金】采购、扩建店面、人员工资、店铺租金消耗，营业收入增加。", "确  定", null, true);
                 break;
             case 2:
-                GameManager.gameManagerInsta.selectPanel.ShowPanel("【餐桌数量】显示当前餐桌总数和使用数量，餐桌越多，日维护费用越高、自动结账时间越短。\r\n\r\n当前自动结账时间为" + CommonDefine.NumberToString(RoleController.GetZiDongJieZhangShiJian(GameDatas.zhuoZis.Count, int.MaxValue)) + "分钟/桌(前" + 12 + "张餐桌自动结账时间固定为" + 30 + "分钟/桌)", "确  定", null, true);
+                GameManager.gameManagerInsta.selectPanel.ShowPanel("【餐桌数量】显示当前餐桌总数和使用数量，餐桌越多，日维护费用越高、自动结账时间越短。\r\n\r\n当前自动结账时间为" + CommonDefine.NumberToString(RoleController.GetZiDongJieZhangShiJian(GameDatas.zhuoZis.Count, int.MaxValue)) + "分钟/桌(前" + GameDatas.GuDingZiDongJieZhangTimeZhuoZi + "张餐桌自动结账时间固定为" + GameDatas.ZiDongJieZhangTime + "分钟/桌)", "确  定", null, true);
                 break;
             case 3:
                 GameManager.gameManagerInsta.selectPanel.ShowPanel("【排队】显示当前排队情况。当前排队人数上限为" + RoleController.GetPaiDuiRenShuShangXian() + "，排队时间上限为" + RoleController.GetPaiDuiShiJianShangXian() + "分钟。", "确  定", null, true);
@@ -884,7 +884,7 @@ public class MainUIPanel : MonoBehaviour
                 break;
             case 5:
                 // The maximum area is 50 ㎡ for each entry in fangChanDatas.
-                GameManager.gameManagerInsta.selectPanel.ShowPanel("【店铺总面积和当前可使用面积】扩建餐桌时消耗可使用面积，当可使用面积为0时可以扩租店面，扩租店面面积上限为" + GameDatas.fangChanDatas.Count * 50 + "㎡", "确  定", null, true);
+                GameManager.gameManagerInsta.selectPanel.ShowPanel("【店铺总面积和当前可使用面积】扩建餐桌时消耗可使用面积，当可使用面积为0时可以扩租店面，扩租店面面积上限为" + GameDatas.fangChanDatas.Count * GameDatas.KuoZuMianJi + "㎡", "确  定", null, true);
                 break;
             case 6:
                 GameManager.gameManagerInsta.selectPanel.ShowPanel("退出当前存档，返回到存档界面？", "取  消", "确  定", index => {
@@ -1047,7 +1047,7 @@ public class MainUIPanel : MonoBehaviour
             {
                 yanSeString = tiaoJians[tiaoJianIndex] ? "<color=#93dd79>" : wuString;
 
-                prompt += "\r\n" + yanSeString + (num++) + "、近" + 30 + "天日均纯利润不低于" + CommonDefine.NumberToString(nextDengJiData.riJunLiRun) + "元/天（当前" + CommonDefine.NumberToString(RoleController.GetRiJunCunLiRun()) + "元/天）" + "</color>";
+                prompt += "\r\n" + yanSeString + (num++) + "、近" + GameDatas.RiLiRunTianShu + "天日均纯利润不低于" + CommonDefine.NumberToString(nextDengJiData.riJunLiRun) + "元/天（当前" + CommonDefine.NumberToString(RoleController.GetRiJunCunLiRun()) + "元/天）" + "</color>";
             }
 
             tiaoJianIndex += 1;
@@ -1072,9 +1072,9 @@ public class MainUIPanel : MonoBehaviour
         GameManager.gameManagerInsta.soundManager.PlayButtonSound();
         // The level needed here matches the lock icon in RefreshSuoFlg. dianPuDengJiDatas[2]
         // supplies the name of that level.
-        if (GameDatas.dianPuDengJi < 2)
+        if (GameDatas.dianPuDengJi < GameDatas.ShuaiMaiDianPuDengJi)
         {
-            GameManager.gameManagerInsta.selectPanel.ShowPanel("店铺等级达到【Lv" + 2 + GameDatas.dianPuDengJiDatas[2].dengJiString + "】后开放尾市甩卖。每天14-17点，市场商贩将对剩余的食材低价出售，在这里可以购买到最低1折的食材。", "确  定", null, true);
+            GameManager.gameManagerInsta.selectPanel.ShowPanel("店铺等级达到【Lv" + GameDatas.ShuaiMaiDianPuDengJi + GameDatas.dianPuDengJiDatas[GameDatas.ShuaiMaiDianPuDengJi].dengJiString + "】后开放尾市甩卖。每天14-17点，市场商贩将对剩余的食材低价出售，在这里可以购买到最低1折的食材。", "确  定", null, true);
             return;
         }
 
@@ -1096,9 +1096,9 @@ public class MainUIPanel : MonoBehaviour
     {
         GameManager.gameManagerInsta.soundManager.PlayButtonSound();
 
-        if (GameDatas.dianPuDengJi < 5)
+        if (GameDatas.dianPuDengJi < GameDatas.KaiFangKeJiDianPuDengJi)
         {
-            GameManager.gameManagerInsta.selectPanel.ShowPanel("店铺等级达到【Lv" + 5 + GameDatas.dianPuDengJiDatas[5].dengJiString + "】后开放科技模块，激活科技后可大幅提升店铺的点餐、出菜、用餐、清洁效率。", "确  定", null, true);
+            GameManager.gameManagerInsta.selectPanel.ShowPanel("店铺等级达到【Lv" + GameDatas.KaiFangKeJiDianPuDengJi + GameDatas.dianPuDengJiDatas[GameDatas.KaiFangKeJiDianPuDengJi].dengJiString + "】后开放科技模块，激活科技后可大幅提升店铺的点餐、出菜、用餐、清洁效率。", "确  定", null, true);
         }
         else
         {
@@ -1110,9 +1110,9 @@ public class MainUIPanel : MonoBehaviour
     {
         GameManager.gameManagerInsta.soundManager.PlayButtonSound();
 
-        if (GameDatas.dianPuDengJi < 7)
+        if (GameDatas.dianPuDengJi < GameDatas.KaiFangGuoDiDianPuDengJi)
         {
-            GameManager.gameManagerInsta.selectPanel.ShowPanel("店铺等级达到【Lv" + 7 + GameDatas.dianPuDengJiDatas[7].dengJiString + "】后开放锅底的研发，研发消耗店铺人气，研发成功后增加店铺的基础客流量。", "确  定", null, true);
+            GameManager.gameManagerInsta.selectPanel.ShowPanel("店铺等级达到【Lv" + GameDatas.KaiFangGuoDiDianPuDengJi + GameDatas.dianPuDengJiDatas[GameDatas.KaiFangGuoDiDianPuDengJi].dengJiString + "】后开放锅底的研发，研发消耗店铺人气，研发成功后增加店铺的基础客流量。", "确  定", null, true);
         }
         else
         {

@@ -156,7 +156,7 @@ public class PreCaiPinItem : MonoBehaviour
         if (caiPin.isJieSuo)
         {
             // Level 5 is the top level, so no further improvement is offered.
-            if (caiPin.caiPinJiBie == 5)
+            if (caiPin.caiPinJiBie == GameDatas.MaxXingJi)
             {
                 GameManager.gameManagerInsta.ShowPromptText("已达最高改进级别，无法继续改进", true);
                 return;
@@ -220,7 +220,7 @@ public class PreCaiPinItem : MonoBehaviour
         zongXiaoLiangText.text = "销量：" + CommonDefine.NumberToString2(caiPin.zongXiaoLiang) + "份";
         gaiJinChengGongLvText.text = "改良成功率：";
         // At level 5 the success rate shows "-%", because there is no next level to reach.
-        if (caiPin.caiPinJiBie == 5)
+        if (caiPin.caiPinJiBie == GameDatas.MaxXingJi)
         {
             gaiJinChengGongLvText.text += "-%";
         }

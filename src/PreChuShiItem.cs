@@ -95,7 +95,7 @@ public class PreChuShiItem : MonoBehaviour
         }
         chuShiNameText.text = "人员职位：" + GameDatas.chuShiXingJiStrings[chuShi.GetChuShiXingJi()] + "." + chuShi.chuShiName;
         xinZiText.text = "人员薪资：" + CommonDefine.NumberToString(chuShi.GetXinZi()) + "元/天";
-        if (chuShi.GetChuShiXingJi() == 5)
+        if (chuShi.GetChuShiXingJi() == GameDatas.MaxXingJi)
         {
             jingYanText.text = "晋升经验：-";
         }
@@ -188,7 +188,7 @@ public class PreChuShiItem : MonoBehaviour
     {
         GameManager.gameManagerInsta.soundManager.PlayButtonSound();
         int nowXingJi = chuShi.GetChuShiXingJi();
-        if (nowXingJi == 5)
+        if (nowXingJi == GameDatas.MaxXingJi)
         {
             GameManager.gameManagerInsta.ShowPromptText("已达最大星级，无法再提升", true);
             return;
@@ -216,7 +216,7 @@ public class PreChuShiItem : MonoBehaviour
             }
             // Checks the five-star limit again inside the callback, because the cook may have
             // changed while the dialog was open.
-            if (chuShi.GetChuShiXingJi() == 5)
+            if (chuShi.GetChuShiXingJi() == GameDatas.MaxXingJi)
             {
                 GameManager.gameManagerInsta.ShowPromptText("已达最大星级，无法再提升", true);
                 return;
@@ -226,7 +226,7 @@ public class PreChuShiItem : MonoBehaviour
             {
                 // Each point of missing experience costs 10 元. For example, needing 500 with 320
                 // in the pool costs (500 − 320) × 10 = 1800 元.
-                double ziJinHuaFei = (needJingYan - GameDatas.roleJiaMiData.keFenPeiChuShiJingYan) * 10;
+                double ziJinHuaFei = (needJingYan - GameDatas.roleJiaMiData.keFenPeiChuShiJingYan) * GameDatas.ChuShiZiJinShengXing;
                 GameManager.gameManagerInsta.selectPanel.ShowPanel("可分配厨师经验不足，可花费" + CommonDefine.NumberToString(ziJinHuaFei) + "元资金补足经验，是否使用资金晋升该厨师的评级？", "取  消", "晋  升", (index2) =>
                 {
                     if (index2 == 0)

@@ -60,7 +60,7 @@ public class PreFuWuYuanItem : MonoBehaviour
         qingJieXiaoLvText.text = "清洁速度：" + fuWuYuan.GetQingJieXiaoLv() + "分钟/桌";
         // Level 5 shows a dash instead of progress. Below that, GetShengJiJingYan gives current
         // experience at index 0 and the amount needed at index 1.
-        if(fuWuYuan.GetFuWuYuanXingJi() == 5)
+        if(fuWuYuan.GetFuWuYuanXingJi() == GameDatas.MaxXingJi)
         {
             shengXingJinDuText.text = "员工经验：-";
         }

@@ -83,7 +83,7 @@ public class PreGuoDiItem : MonoBehaviour
     {
         this.guoDiData = guoDiData;
         guoDiNameText.text = guoDiData.guoDiName;
-        guoDiDengJiText.text = "Lv" + guoDiData.guoDiDengJi + "/" + 10;
+        guoDiDengJiText.text = "Lv" + guoDiData.guoDiDengJi + "/" + GameDatas.MaxGuoDiDengJi;
         guoDiImage.sprite = Resources.Load("GuoDiImages/" + guoDiData.guoDiImageId, typeof(Sprite)) as Sprite;
         guoDiImage.SetNativeSize();
         // A base at level 0 gets the alternate material.
@@ -101,7 +101,7 @@ public class PreGuoDiItem : MonoBehaviour
                 return;
             }
 
-            if(guoDiData.guoDiDengJi >= 10)
+            if(guoDiData.guoDiDengJi >= GameDatas.MaxGuoDiDengJi)
             {
                 GameManager.gameManagerInsta.ShowPromptText("已经达到最大等级", true);
                 return;
@@ -111,7 +111,7 @@ public class PreGuoDiItem : MonoBehaviour
             // guoDiDatas is at level 10.
             if(guoDiData.guoDiId != 0)
             {
-                if(GameDatas.guoDiDatas[guoDiData.guoDiId - 1].guoDiDengJi != 10)
+                if(GameDatas.guoDiDatas[guoDiData.guoDiId - 1].guoDiDengJi != GameDatas.MaxGuoDiDengJi)
                 {
                     GameManager.gameManagerInsta.ShowPromptText("需要前一个锅底评级为满级", true);
                     return;

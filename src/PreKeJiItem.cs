@@ -40,9 +40,9 @@ public class PreKeJiItem : MonoBehaviour
 
         // Id modulo 4 picks the type and id divided by 4 picks the band. Id 6 gives type 2 and
         // levels 11 to 20.
-        keJiType = (enKeJiType)(byte)(keJiItemId % 4);
-        minKeJiDengJi = (keJiItemId / 4) * 10 + 1;
-        maxKeJiDengJi = minKeJiDengJi + 10 - 1;
+        keJiType = (enKeJiType)(keJiItemId % 4);
+        minKeJiDengJi = (keJiItemId / 4) * GameDatas.KeJiItemDengJiCount + 1;
+        maxKeJiDengJi = minKeJiDengJi + GameDatas.KeJiItemDengJiCount - 1;
 
         RefreshKeJiItem();
     }

@@ -95,9 +95,9 @@ public class PreShiJianItem : MonoBehaviour
     {
         // The amount starts at 5000 at level 1, doubles with each shop level, and adds 20% of the
         // weekly profit. Level 3 with 10000 profit gives 20000 + 2000 = 22000.
-        double kaiFaZheZiJinE = (5000 * (Math.Pow(2, GameDatas.dianPuDengJi - 1))) + RoleController.GetDianPuZhouLiRun() * 0.2f;
+        double kaiFaZheZiJinE = (5000 * (Math.Pow(2, GameDatas.dianPuDengJi - 1))) + RoleController.GetDianPuZhouLiRun() * GameDatas.kaiFaZheZiJinLiRunBiLi;
 
-        string tipString = "每" + GameDatas.weekStrings[DayOfWeek.Wednesday] + "可领取一次开发者资金，当前可领取" + CommonDefine.NumberToString(kaiFaZheZiJinE) + "元（开发者资金额度与店铺等级和利润相关，每次领取时有一定概率获得3倍资金），是否立即领取？" +
+        string tipString = "每" + GameDatas.weekStrings[GameDatas.KaiFaZheZiJinShiJian] + "可领取一次开发者资金，当前可领取" + CommonDefine.NumberToString(kaiFaZheZiJinE) + "元（开发者资金额度与店铺等级和利润相关，每次领取时有一定概率获得3倍资金），是否立即领取？" +
                       "\r\n<需要完整观看一段15-30秒的赞助商广告>";
 
         GameManager.gameManagerInsta.selectPanel.ShowPanel(tipString, "拒  绝", "领  取", (int index) =>
@@ -129,8 +129,8 @@ public class PreShiJianItem : MonoBehaviour
     {
         string extendString = string.Empty;
 
-        // RandomHit(0.1f) triples the amount, and the dialog marks this with (x3).
-        if (CommonDefine.RandomHit(0.1f))
+        // A hit at KaiFaZheZiJinJiaBeiGaiLv triples the amount, and the dialog marks this with (x3).
+        if (CommonDefine.RandomHit(GameDatas.KaiFaZheZiJinJiaBeiGaiLv))
         {
             kaiFaZheZiJinE *= 3;
             extendString = "(x3)";

@@ -256,9 +256,9 @@ public class RoleController
         double guKeBeiLv = 1;
         if (IsFaDingJieJiaRi() != string.Empty)
         {
-            // 1.6f widened to double is about 1.6000000238, not exactly 1.6. A product that lands
+            // ZhouMoGuKeBeiLv is about 1.6000000238, not exactly 1.6. A product that lands
             // exactly on a whole number still truncates to it, so 100 gives 160.
-            guKeBeiLv = 1.6f;
+            guKeBeiLv = GameDatas.ZhouMoGuKeBeiLv;
         }
         return guKeBeiLv;
     }
@@ -279,7 +279,7 @@ public class RoleController
                 // time.
                 DoShuaiMai();
                 DoNewGuKe();
-                int tempAddMinites = 5;
+                int tempAddMinites = GameDatas.XianShiMiao_YouXiFen;
                 // A step that would cross midnight does not advance the clock and closes the shop
                 // instead. At 23:55, adding 5 minutes gives the next day, so DoDaYang runs and the
                 // date is never rolled here.
@@ -468,12 +468,12 @@ public class RoleController
     {
         // The 30000 is recorded as gift income here and, through DoZiJinBianHua, as total income
         // too.
-        GameDatas.dianPuYingYeJiLuData.liBaoZiJinShouRu += 30000;
+        GameDatas.dianPuYingYeJiLuData.liBaoZiJinShouRu += GameDatas.WeiXinAddZiJin;
         GameDatas.SaveDianPuYingYeJiLu();
-        DoZiJinBianHua(30000);
+        DoZiJinBianHua(GameDatas.WeiXinAddZiJin);
         // Dictionary.Add throws if WeiXinZiJin is already present, so this expects the bonus not to
         // have been granted yet.
-        GameDatas.suiJiShiJianAddKeLiuLiangs.Add(enSuiJiShiJianType.WeiXinZiJin, 2);
+        GameDatas.suiJiShiJianAddKeLiuLiangs.Add(enSuiJiShiJianType.WeiXinZiJin, GameDatas.WeiXinAddKeLiuLiang);
         GameDatas.SaveSuiJiShiJianAddKeLiuLiang();
 
         GameManager.gameManagerInsta.mainUIPanel.RefreshWeiXinZiJinButton();
@@ -520,7 +520,7 @@ public class RoleController
 
     public static int GetPaiDuiShiJianShangXian()
     {
-        int paiDuiShiJian = 30;
+        int paiDuiShiJian = GameDatas.BasePaiDuiShiJianShangXian;
         foreach (var item in GameDatas.caiPinDatas)
         {
             if (item.Value.isJieSuo)
@@ -560,7 +560,7 @@ public class RoleController
 
         // Every 3 tables beyond 6 add one queue place, so 9 tables add 1. Integer division makes
         // fewer than 9 tables add 0.
-        paiDuiRenShuShangXian += (GameDatas.zhuoZis.Count - 6) / 3;
+        paiDuiRenShuShangXian += (GameDatas.zhuoZis.Count - GameDatas.InitZhuoZiShuLiang) / GameDatas.KuoJianZhuoZiPaiDuiRenShuShangXian;
 
         if (GameDatas.adZengYis.ContainsKey(enAdZengYi.PaiDui))
         {
@@ -821,10 +821,10 @@ public class RoleController
     {
         // Orders of up to 6 dishes take 30. Each extra dish adds 5 to 10. Efficiency 100 keeps the
         // time and 200 halves it, so 8 dishes at 7 each and efficiency 200 take 22.
-        double yongCanShiJian = 30 + (dianCanShuLiang - 6) * CommonDefine.RandomInt(5, 10);
-        if (yongCanShiJian < 30)
+        double yongCanShiJian = GameDatas.YongCanJiChuYongShi + (dianCanShuLiang - 6) * CommonDefine.RandomInt(5, 10);
+        if (yongCanShiJian < GameDatas.YongCanJiChuYongShi)
         {
-            yongCanShiJian = 30;
+            yongCanShiJian = GameDatas.YongCanJiChuYongShi;
         }
         yongCanShiJian = yongCanShiJian * (100f / GetYongCanXiaoLv());
         return yongCanShiJian;
@@ -892,19 +892,19 @@ public class RoleController
     {
         // Tables with id below 12 always take 30. Later tables use 30 times 0.95 to the power of
         // the table count beyond 6, with a floor of 1, so 16 tables take about 17.96.
-        if (zhuoZiId < 12)
+        if (zhuoZiId < GameDatas.GuDingZiDongJieZhangTimeZhuoZi)
         {
-            return 30;
+            return GameDatas.ZiDongJieZhangTime;
         }
-        int cha = zhuoZiShuLiang - 6;
+        int cha = zhuoZiShuLiang - GameDatas.InitZhuoZiShuLiang;
         if (cha == 0)
         {
-            return 30;
+            return GameDatas.ZiDongJieZhangTime;
         }
-        double time = 30 * System.Math.Pow(0.95f, cha);
-        if (time < 1)
+        double time = GameDatas.ZiDongJieZhangTime * System.Math.Pow(0.95f, cha);
+        if (time < GameDatas.MinZiDongJieZhangTime)
         {
-            time = 1;
+            time = GameDatas.MinZiDongJieZhangTime;
         }
         return time;
     }
@@ -1073,7 +1073,7 @@ public class RoleController
             if (item.Value.fangChanZhuangTai != enFangChanZhuangTai.NULL)
             {
                 // Each owned or rented property adds 50 of area.
-                result += 50;
+                result += GameDatas.KuoZuMianJi;
             }
         }
         return result;
@@ -1085,7 +1085,7 @@ public class RoleController
     /// <returns></returns>
     public static int GetAddZhuoZiNeedZiJin()
     {
-        int zhuoZiShuLiang = GameDatas.zhuoZis.Count - 6;
+        int zhuoZiShuLiang = GameDatas.zhuoZis.Count - GameDatas.InitZhuoZiShuLiang;
         // The count beyond the first 6 tables indexes the cost table, so the 7th table costs
         // kuoJianZhuoZiHuaFei[0].
         return GameDatas.kuoJianZhuoZiHuaFei[zhuoZiShuLiang];
@@ -1099,7 +1099,7 @@ public class RoleController
     {
         // Properties are taken in key order 0, 1, 2 and so on, so area divided by 50 is the next
         // one. double.MaxValue means none are left.
-        int zhuangXiuFangWuIndex = GetDianPuMianJi() / 50;
+        int zhuangXiuFangWuIndex = GetDianPuMianJi() / GameDatas.KuoZuMianJi;
         if (zhuangXiuFangWuIndex >= GameDatas.fangChanDatas.Count)
         {
             return double.MaxValue;
@@ -1128,14 +1128,14 @@ public class RoleController
     /// <returns></returns>
     public static double GetRiWeiFuFeiYong(int zhuoZiShuLiang)
     {
-        int cha = zhuoZiShuLiang - 6;
+        int cha = zhuoZiShuLiang - GameDatas.InitZhuoZiShuLiang;
         double result = 0;
         while (cha > 0)
         {
             // Each extra table costs 20 plus 0.3% of its build cost. Extra tables costing 10000
             // and 20000 give 50 + 80 = 130.
             double tempFuFei = GameDatas.kuoJianZhuoZiHuaFei[cha - 1];
-            result += 20 + tempFuFei * 0.003f;
+            result += 20 + tempFuFei * GameDatas.WeiFuFeiYongBiLi;
             cha--;
         }
         return result;
@@ -1387,7 +1387,7 @@ public class RoleController
         {
             // The area is read before the state change, so the index points at the next unacquired
             // property.
-            int zhuangXiuFangWuIndex = GetDianPuMianJi() / 50;
+            int zhuangXiuFangWuIndex = GetDianPuMianJi() / GameDatas.KuoZuMianJi;
             GameDatas.fangChanDatas[zhuangXiuFangWuIndex].fangChanZhuangTai = enFangChanZhuangTai.ZuYong;
             GameDatas.SaveFangChanDatas();
         }
@@ -1470,12 +1470,12 @@ public class RoleController
         {
             // Each loan is repaid over 7 days. A 7000 loan taken 2 days ago leaves 1000 * 5 =
             // 5000. Loans dated in the future count all 7 days.
-            int shengYuTianShu = 7;
+            int shengYuTianShu = GameDatas.DaiKuanQiXian;
             if (GameDatas.GetCurrentDateDay() >= item.Key)
             {
                 shengYuTianShu -= (GameDatas.GetCurrentDateDay() - item.Key).Days;
             }
-            result += item.Value / 7 * shengYuTianShu;
+            result += item.Value / GameDatas.DaiKuanQiXian * shengYuTianShu;
         }
         return result;
     }
@@ -1754,7 +1754,7 @@ public class RoleController
         // Once the top level is reached, KaiFaZheZiJin is no longer raised.
         if (GameDatas.dianPuDengJi != GameDatas.dianPuDengJiDatas.Count)
         {
-            if (GameDatas.GetCurrentDateDay().DayOfWeek == System.DayOfWeek.Wednesday)
+            if (GameDatas.GetCurrentDateDay().DayOfWeek == GameDatas.KaiFaZheZiJinShiJian)
             {
                 GameDatas.suiJiShiJianList.Add(enSuiJiShiJianType.KaiFaZheZiJin);
                 GameDatas.SaveSuiJiShiJian();
