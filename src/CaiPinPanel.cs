@@ -83,11 +83,10 @@ public class CaiPinPanel : BaseErJiPanel
                 item.transform.SetAsFirstSibling();
             }
         }
-        var itemCount = saiXuanShuLiang;
         // There is one column, so the height is one cell per shown row plus the spacing between
         // rows.
         int xNum = 1;
-        int yNum = (itemCount + xNum - 1) / xNum;
+        int yNum = (saiXuanShuLiang + xNum - 1) / xNum;
         float tH = yNum * caiPinGrid.cellSize.y;
         tH += (yNum - 1) * caiPinGrid.spacing.y;
         caiPinGrid.GetComponent<RectTransform>().SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, tH);

@@ -104,7 +104,7 @@ public class ChuShiPanel : BaseErJiPanel
             zongChuCaiSuDu += 1d / item.GetChuCaiSuDu();
         }
         zongChuCaiSuDuText.text = "出菜速度：" + CommonDefine.NumberToString(zongChuCaiSuDu) + "份/分钟";
-        chuShiJingYanText.text = "可分配厨师经验：" + CommonDefine.NumberToString((long)GameDatas.roleJiaMiData.keFenPeiChuShiJingYan);
+        chuShiJingYanText.text = "可分配厨师经验：" + CommonDefine.NumberToString(GameDatas.roleJiaMiData.keFenPeiChuShiJingYan);
     }
 
     public override void OnCloseButtonClick()

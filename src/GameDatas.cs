@@ -1097,9 +1097,8 @@ public class GameDatas {
 
     public static void SaveJinRiYingYeShuJu()
     {
-        string saveString = string.Empty;
         // All three values are always written, including zeros.
-        saveString = "jinRiJieDaiGuKeShu," + jinRiJieDaiGuKeShu.ToString() +
+        string saveString = "jinRiJieDaiGuKeShu," + jinRiJieDaiGuKeShu.ToString() +
             ",jinRiYongCanGuKeShu," + jinRiYongCanGuKeShu.ToString() +
             ",jinRiCaiGouZhiChu," + jinRiCaiGouZhiChu.ToString();
 

@@ -26,10 +26,9 @@ public class KuCunShiCai
     // 使用shiCaiId的食材数量，返回是否用掉保质期的食材
     public bool ShiYongShiCai(int shuLiang)
     {
-        var yongGuoBaoZhiQiShiCai = false;
         // Checked before anything is used, so this reports whether expired stock existed at the
         // time of the call. Empty stock gives int.MaxValue here, so the result is false.
-        yongGuoBaoZhiQiShiCai = GetMinBaoZhiQi()[0] <= 0;
+        var yongGuoBaoZhiQiShiCai = GetMinBaoZhiQi()[0] <= 0;
         var xuYaoRemoveRiQiList = new List<string>();
         var sortRiQiLists = GetSortCaiGouRiQi();
         // Oldest production date is used first. If the amount asked for is more than the stock,

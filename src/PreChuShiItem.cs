@@ -118,7 +118,7 @@ public class PreChuShiItem : MonoBehaviour
         else
         {
             // Float division, so a cook with 12 of 40 orders shows 30 rather than 0.
-            float bili = (float)chuShi.jinRiChuCai / (float)zongCanShu;
+            float bili = (float)chuShi.jinRiChuCai / zongCanShu;
             jinRiChuCaiText.text += CommonDefine.NumberToString(bili * 100) + "%";
         }
 

@@ -48,7 +48,7 @@ public class PreFangChanItem : MonoBehaviour
         }
 
         // The listed price is divided by 10000 before formatting, so 1500000 shows as 150 followed
-        // by the unit character. The area is a fixed 50.
+        // by the unit character. The area is a fixed KuoZuMianJi.
         fangChanDataText.text = colorString + "【" + fangChan.GetFangChanName() + "】\r\n挂牌价格" + CommonDefine.NumberToString(fangChan.guaPaiJiaGe / 10000) +
             "万\r\n产权面积：" + GameDatas.KuoZuMianJi + "㎡\r\n产权状态：" + CommonDefine.GetEnumDescription(fangChan.fangChanZhuangTai) + "\r\n日租金：" + CommonDefine.NumberToString(riZuJin) + "元</color>";
 

@@ -55,7 +55,7 @@ public class PreKuCunShiCaiItem : MonoBehaviour
     public void RefreshKuCun()
     {
         // Amounts are divided by 1000 for display in kilograms, so 2500 shows as 2.5.
-        shiCaiShuLiangText.text = "库存：" + CommonDefine.NumberToString((float)(kuCunShiCai.GetKuCunShuLiang() / 1000f)) + "KG";
+        shiCaiShuLiangText.text = "库存：" + CommonDefine.NumberToString(kuCunShiCai.GetKuCunShuLiang() / 1000f) + "KG";
         List<int> minBaoZhiQi = kuCunShiCai.GetMinBaoZhiQi();
         // Index 0 holds the days left on the nearest batch. At 0 or below, index 1 is shown in red
         // as the expired amount.
@@ -65,7 +65,7 @@ public class PreKuCunShiCaiItem : MonoBehaviour
         }
         else
         {
-            baoZhiQiText.text = "<color=#CF1D1D>已过期" + CommonDefine.NumberToString((float)(minBaoZhiQi[1] / 1000f)) + "KG</color>";
+            baoZhiQiText.text = "<color=#CF1D1D>已过期" + CommonDefine.NumberToString(minBaoZhiQi[1] / 1000f) + "KG</color>";
         }
     }
 

@@ -279,17 +279,16 @@ public class RoleController
                 // time.
                 DoShuaiMai();
                 DoNewGuKe();
-                int tempAddMinites = GameDatas.XianShiMiao_YouXiFen;
                 // A step that would cross midnight does not advance the clock and closes the shop
                 // instead. At 23:55, adding 5 minutes gives the next day, so DoDaYang runs and the
                 // date is never rolled here.
-                if (GameDatas.GetCurrentDateTime().Day != GameDatas.GetCurrentDateTime().AddMinutes(tempAddMinites).Day)
+                if (GameDatas.GetCurrentDateTime().Day != GameDatas.GetCurrentDateTime().AddMinutes(GameDatas.XianShiMiao_YouXiFen).Day)
                 {
                     GameManager.gameManagerInsta.yingYePanel.DoDaYang();
                 }
                 else
                 {
-                    GameDatas.currentDateTime = GameDatas.GetCurrentDateTime().AddMinutes(tempAddMinites);
+                    GameDatas.currentDateTime = GameDatas.GetCurrentDateTime().AddMinutes(GameDatas.XianShiMiao_YouXiFen);
                     GameDatas.SaveGameDateTime();
                 }
                 DoPaiDuiTime();
@@ -514,8 +513,7 @@ public class RoleController
         // Only customers not yet received today count. For example, 6 dishes per order, 40
         // remaining and 10 unlocked gives ceil(40*6/10) = 24.
         guKeCount -= GameDatas.jinRiJieDaiGuKeShu;
-        int tempMeiCaiPinDianCanCount = (int)System.Math.Ceiling((double)guKeCount * maxDianCanCaiPinCount / kaiFangCaiPinCount);
-        return tempMeiCaiPinDianCanCount;
+        return (int)System.Math.Ceiling((double)guKeCount * maxDianCanCaiPinCount / kaiFangCaiPinCount);
     }
 
     public static int GetPaiDuiShiJianShangXian()
