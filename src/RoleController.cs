@@ -1484,7 +1484,7 @@ public class RoleController
         foreach (var item in GameDatas.daiKuanDatas)
         {
             // A loan drops out once 7 game days have passed.
-            if ((GameDatas.GetCurrentDateDay() - item.Key).Days >= 7)
+            if ((GameDatas.GetCurrentDateDay() - item.Key).Days >= GameDatas.DaiKuanQiXian)
             {
                 removeDateTime.Add(item.Key);
             }
